@@ -144,4 +144,45 @@ public class SaveData
 	public const string xiongMaoTankCLS = "xiongMaocls";
 	public const string xiongMaoTankGoldAdd = "xiongMaogoldadd";
 	public const string xiongMaoTankScoreAdd = "xiongMaoscoreadd";
+	
+	/// <summary>
+	/// First-purchase bonuses already given, one per shop offer (gold, lightning, 300 and 1800
+	/// diamonds).
+	/// </summary>
+	public const string first001 = "first001";
+	public const string first002 = "first002";
+	public const string first003 = "first003";
+	public const string first004 = "first004";
+	
+	/// <summary>
+	/// Tutorials already shown; each is shown once per save.
+	/// </summary>
+	public const string guideLevel01Start = "guidelevel01start";
+	public const string guideLevel02Up = "guidelevel02up";
+	public const string guideTankUp = "guidetankup";
+	public const string guidePropStart = "guidepropstart";
+	public const string guideControl = "guidecontrol";
+	public const string guideCiBaoTa = "guidecibaota";
+	public const string guideRevive = "guiderevive";
+	public const string guideBombers = "guidebombers";
+	
+	/// <summary>
+	/// Daily activeness: the points, the reward tiers claimed, and the six task counters. All are
+	/// cleared on a new day.
+	/// </summary>
+	public const string curActiveness = "curactiveness";
+	public const string lingquBoundsLevel = "lingquboundslevel";
+	public const string task01OverTimes = "task01overtimes";
+	public const string task02OverTimes = "task02overtimes";
+	public const string task03OverTimes = "task03overtimes";
+	public const string task04OverTimes = "task04overtimes";
+	public const string task05OverTimes = "task05overtimes";
+	public const string task06OverTimes = "task06overtimes";
+	public const string task01TankNumber = "task01tanknumber";
+	
+	/// <summary>
+	/// Prefix of the per-stage clear counts of today: the stage index is appended, e.g.
+	/// "passnumber0". The day they belong to is kept under lastReshLevel.
+	/// </summary>
+	public const string passNumber = "passnumber";
 }
