@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
@@ -37,7 +36,7 @@ public static class Commands
 	static string Do(List<string> words, string line) {
 		switch (words[0]) {
 		case "wait":
-			Count(words, 2);
+			Count(words, 2, "wait SECONDS");
 			float seconds = Number(words[1]);
 			for (float t = 0; t < seconds - 1e-5f && !Host.QuitRequested; t += Host.FrameStep)
 				Frame();
@@ -47,15 +46,15 @@ public static class Commands
 			Host.Tap(widget);
 			return "tapped " + PathOf(widget);
 		case "send":
-			if (words.Count != 3 && words.Count != 4)
-				throw new CommandError("send takes a path, a method name and maybe a button path");
+			if (words.Count != 3)
+				Count(words, 4, "send PATH METHOD [BUTTON]");
 			GameObject panel = Shown(words[1]);
 			GameObject button = words.Count == 4 ? Existing(words[3]) : panel;
 			panel.SendMessage(words[2], button);
 			return "sent " + words[2] + "(" + button.name + ") to " + PathOf(panel);
 		case "type":
 			if (words.Count < 2)
-				throw new CommandError("type takes a path and the text");
+				Count(words, 3, "type PATH TEXT");
 			UIInput input = Existing(words[1]).GetComponent<UIInput>();
 			if (input == null)
 				throw new CommandError(words[1] + " has no UIInput");
@@ -63,7 +62,7 @@ public static class Commands
 			return "typed \"" + input.value + "\" into " + PathOf(input.gameObject);
 		case "drag":
 			bool release = words[words.Count - 1] == "release";
-			Count(words, release ? 5 : 4);
+			Count(words, release ? 5 : 4, "drag PATH DX DY [release]");
 			GameObject pressed = Shown(words[1]);
 			Vector2 delta = new Vector2(Number(words[2]), Number(words[3]));
 			UICamera.hoveredObject = pressed;
@@ -71,20 +70,20 @@ public static class Commands
 			pressed.SendMessage("OnDrag", delta);
 			if (release)
 				pressed.SendMessage("OnPress", false);
-			return "dragged " + PathOf(pressed) + " by " + delta.x + " " + delta.y + (release ? " and released it" : "");
+			return "dragged " + PathOf(pressed) + " by " + words[2] + " " + words[3] + (release ? " and released it" : "");
 		case "release":
 			GameObject held = Shown(After(line, 1));
 			held.SendMessage("OnPress", false);
 			return "released " + PathOf(held);
 		case "touch":
-			Count(words, 3);
+			Count(words, 3, "touch X Z");
 			Vector2 ground = new Vector2(Number(words[1]), Number(words[2]));
 			UICamera.hoveredObject = null;
 			Input.SetTouch(ground, TouchPhase.Began);
 			Frame();
 			Input.SetTouch(ground, TouchPhase.Ended);
 			Frame();
-			return "touched the ground at " + ground.x + " " + ground.y;
+			return "touched the ground at " + words[1] + " " + words[2];
 		case "show":
 			StringBuilder text = new StringBuilder();
 			Show(Existing(After(line, 1)), 0, text);
@@ -112,7 +111,7 @@ public static class Commands
 		UISprite sprite = go.GetComponent<UISprite>();
 		UIInput input = go.GetComponent<UIInput>();
 		if (label != null)
-			text.Append(" label \"").Append(label.text).Append('"');
+			text.Append(" label \"").Append(label.text.Replace("\n", "\\n")).Append('"');
 		if (sprite != null && sprite.spriteName != null)
 			text.Append(" sprite ").Append(sprite.spriteName);
 		if (input != null)
@@ -158,9 +157,9 @@ public static class Commands
 		return value;
 	}
 
-	static void Count(List<string> words, int count) {
+	static void Count(List<string> words, int count, string usage) {
 		if (words.Count != count)
-			throw new CommandError(words[0] + " takes " + (count - 1) + " argument(s)");
+			throw new CommandError("usage: " + usage);
 	}
 
 	// The words of a line; a word in double quotes may hold spaces.

@@ -13,7 +13,10 @@ public static class Scenes
 
 	/// <summary>
 	/// The Main scene's UI under "UI Root/Camera": "path : scripts : fields that hold the object".
-	/// A leading "-" makes the object start hidden; the objects on the way are made as needed.
+	/// A leading "-" makes the object start hidden. A leading "~" shows it when the scene loads, before
+	/// Global wakes (its scripts' OnEnable wait for Global), and hides it before the first frame, as the
+	/// original scene evidently did: so its singleton (UIProp, UIShop, UITank, UIGame, UIGameTask) is
+	/// set before other screens read it. The objects on the way are made as needed.
 	/// </summary>
 	static readonly string[] ui = {
 		"Guide : UIGuide",
@@ -36,7 +39,7 @@ public static class Scenes
 		"Panel_LevelSelect/ButtonStart : UISprite : UILevelSelect.startButton",
 		"Panel_LevelSelect/Guide/Guide01",
 		"Panel_LevelSelect/Container/Container_right/ButtonTank",
-		"-Panel_Tank : UITank UIRMBOpen : UIManager.tankGUI",
+		"~Panel_Tank : UITank UIRMBOpen : UIManager.tankGUI",
 		"Panel_Tank/Gold/Button",
 		"Panel_Tank/Diamond/Button",
 		"-Panel_Upgrade",
@@ -44,12 +47,12 @@ public static class Scenes
 		"Panel_Upgrade/Gold/Button",
 		"Panel_Upgrade/Diamond/Button",
 		"Panel_Upgrade/UpgradeInfo/NextInfo/Buy",
-		"-Panel_Prop : UIProp UILighting : UIManager.propGUI",
+		"~Panel_Prop : UIProp UILighting : UIManager.propGUI",
 		"Panel_Prop/Container_down/ButtonBack",
 		"Panel_Prop/Container_down/ButtonStart : UISprite : UIProp.startButton",
 		"Panel_Prop/Gold/Button",
 		"Panel_Prop/Diamond/Button",
-		"-Panel_Shop : UIShop : UIManager.shopGUI",
+		"~Panel_Shop : UIShop : UIManager.shopGUI",
 		"Panel_Shop/Container : : UIShop.animationObj",
 		"Panel_Shop/Container/ButtonBack",
 		"Panel_Shop/Container/Scroll View : UIScrollView : UIShop.uiScrollView",
@@ -62,7 +65,7 @@ public static class Scenes
 		"Panel_Pause/ButtonQuit",
 		"Panel_Pause/ButtonMusic : MusicSet",
 		"Panel_Pause/ButtonSound : MusicSet",
-		"-Panel_GameMenu : UIGame : UIManager.gameGUI",
+		"~Panel_GameMenu : UIGame : UIManager.gameGUI",
 		"Panel_GameMenu/Buttons/ButtonLeft",
 		"Panel_GameMenu/Buttons/ButtonRight",
 		"Panel_GameMenu/Buttons/ButtonUp",
@@ -173,8 +176,7 @@ public static class Scenes
 	}
 
 	static void BuildMain() {
-		// The managers wake first, as the code expects (Global before everything that reads it).
-		new GameObject("Global").AddComponent<Global>();
+		// The managers but Global first; Global wakes last, after the panels marked "~" (see ui).
 		new GameObject("TankData").AddComponent<TankData>();
 		Add(new GameObject("AudioManager"), typeof(AudioManager));
 		PrefabManager prefabManager = (PrefabManager)Add(new GameObject("PrefabManager"), typeof(PrefabManager));
@@ -182,6 +184,7 @@ public static class Scenes
 		GameObject mainCamera = new GameObject("Main Camera");
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
+		mainCamera.AddComponent<CameraManager>();
 		mainCamera.transform.position = new Vector3(0, 20, 0);
 		string[] sides = { "Left", "Right", "Up", "Down" };
 		Vector3[] at = { new Vector3(-8, 0, 0), new Vector3(8, 0, 0), new Vector3(0, 0, 5), new Vector3(0, 0, -5) };
@@ -197,11 +200,14 @@ public static class Scenes
 		Add(Make(Cam), typeof(NetworkConnections));
 
 		var holders = new List<KeyValuePair<GameObject, string>>();
+		var woken = new List<GameObject>();
 		foreach (string line in ui) {
 			string[] part = line.Split(':');
 			string path = part[0].Trim();
-			GameObject go = Make(Cam + path.TrimStart('-'));
+			GameObject go = Make(Cam + path.TrimStart('-', '~'));
 			go.SetActive(!path.StartsWith("-"));
+			if (path.StartsWith("~"))
+				woken.Add(go);
 			if (part.Length > 1)
 				foreach (string script in Words(part[1]))
 					Add(go, TypeNamed(script));
@@ -209,7 +215,7 @@ public static class Scenes
 				holders.Add(new KeyValuePair<GameObject, string>(go, part[2]));
 		}
 
-		// The level map's 45 buttons, and the shop's seven buy buttons.
+		// The level map's 45 buttons (their sprites are levelButtons), and the shop's seven buy buttons.
 		UILevelSelect levelSelect = (UILevelSelect)placed[typeof(UILevelSelect)];
 		levelSelect.levelButtons = new UISprite[45];
 		for (int i = 0; i < 45; i++)
@@ -228,6 +234,9 @@ public static class Scenes
 		FillAll();
 		Battlefields.Fill(prefabManager);
 		root.SetActive(true);
+		foreach (GameObject go in woken)
+			go.SetActive(false);
+		new GameObject("Global").AddComponent<Global>();
 	}
 
 	/// <summary>

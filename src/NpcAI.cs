@@ -60,6 +60,10 @@ public class NpcAI : MonoBehaviour
 		fireCd = _ai == EnumData.NpcAI.NpcAI04 || IsBoss ? 1f : 2f;
 		bulletCap = TankData.Instance.BulletCapForNpc(_kind);
 		bulletM = GetComponent<StraightBulletManager>();
+		// Kept under the battlefield's NpcManager so that removing the battlefield removes the
+		// tanks (and, through StraightBulletManager.OnDestroy, their shells).
+		if (NpcManager.Instance)
+			transform.parent = NpcManager.Instance.transform;
 		if (bulletCap > 0)
 			bulletM.InitBullet(bullet, bulletPoint, bulletCap, TankData.Instance.MissleVelocityForNpc(_kind), atk,
 				EnumData.bulletDisplay.bengdou, "NpcBullet", 0);
@@ -117,18 +121,18 @@ public class NpcAI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Two rays 1.1 ahead from either side of the centre (a ray starting inside this tank's own
-	/// box does not see it), plus the play area x in [-12, 12], z in [-14, 14]. A ZiBao drives on
-	/// into the hero or the base.
+	/// Two rays 0.8 ahead from near either edge of the centre line (a ray starting inside this
+	/// tank's own box does not see it), plus the play area x in [-12, 12], z in [-14, 14]. A ZiBao
+	/// drives on into the hero or the base.
 	/// </summary>
 	bool Blocked() {
-		Vector3 p = myTransform.position + direction * 1.1f;
+		Vector3 p = myTransform.position + direction * 0.8f;
 		if (p.x < -12 || p.x > 12 || p.z < -14 || p.z > 14)
 			return true;
-		Vector3 side = new Vector3(direction.z, 0, direction.x) * 0.4f;
+		Vector3 side = new Vector3(direction.z, 0, direction.x) * 0.45f;
 		for (int i = 0; i < 2; i++) {
 			Vector3 origin = i == 0 ? myTransform.position + side : myTransform.position - side;
-			if (Physics.Raycast(origin, direction, out hit, 1.1f)) {
+			if (Physics.Raycast(origin, direction, out hit, 0.8f)) {
 				for (int j = 0; j < obstacles.Length; j++) {
 					if (kind == EnumData.NpcTank.ZiBao && (obstacles[j] == "Hero" || obstacles[j] == "Home"))
 						continue;

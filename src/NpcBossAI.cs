@@ -58,6 +58,9 @@ public class NpcBossAI : MonoBehaviour
 		Speed = TankData.Instance.Boss02Speed;
 		gold = TankData.Instance.Boss02Gold;
 		score = TankData.Instance.Boss02Score;
+		// Removed with the battlefield, as NpcAI.
+		if (NpcManager.Instance)
+			transform.parent = NpcManager.Instance.transform;
 		// Boss02 fires from pool 1.
 		bulletM.InitBullet(bullet, bulletPointCenter01, TankData.Instance.Boss02BulletCap, TankData.Instance.Boss02BulletSpeed,
 			TankData.Instance.Boss02ATK, EnumData.bulletDisplay.bengdou, "NpcBullet", 1);

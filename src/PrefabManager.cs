@@ -14,7 +14,7 @@ public class PrefabManager : MonoBehaviour
 	/// <summary>
 	/// The battlefield of each stage, indexed by Global.CurCheckedLevel (45).
 	/// </summary>
-	public GameObject[] battlefields;
+	public GameObject[] battlefields = new GameObject[45];
 	public GameObject boss02;
 	public GameObject boss04;
 	public GameObject cameCamera;

@@ -49,8 +49,8 @@ public class UIManager : MonoBehaviour
 	public GameObject buttonTieQiao;
 	public GameObject buttonXiongBao;
 
-	// The over panel: the win layout with its labels and back button, and the fail layout, which
-	// carries UISuggestTank (its continue button goes back too).
+	// The over panel: the win layout with its labels and the button back to the level map, and
+	// the fail layout (UISuggestTank, OverJianTou), whose continue button goes back too.
 	public GameObject overWin;
 	public GameObject overFail;
 	public UILabel overGold;

@@ -17,6 +17,7 @@ namespace UnityEngine {
 		public static readonly List<Exception> Errors = new List<Exception>();
 
 		public static IEnumerable<GameObject> Roots { get { return Engine.Roots().ToList(); } }
+		public static IEnumerable<Transform> Children(Transform t) { return t.kids.ToList(); }
 
 		public static void Reset() {
 			foreach (var g in Engine.objects) {
@@ -24,6 +25,7 @@ namespace UnityEngine {
 				foreach (var c in g.comps) c.destroyed = true;
 			}
 			Engine.objects.Clear();
+			Engine.version++;
 			Engine.routines.Clear();
 			Engine.invokes.Clear();
 			Engine.doomed.Clear();
@@ -120,12 +122,33 @@ namespace UnityEngine {
 		internal static double now;
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
-		internal static IEnumerable<GameObject> Active() { return objects.Where(g => g.ActiveInHierarchy); }
+		// Active objects (roots first, depth first) and their colliders, rebuilt after any change to
+		// the scene's shape: a new object or component, activation, parenting, destruction.
+		internal static int version;
+		static int activeVersion = -1;
+		static List<GameObject> active;
+		static List<Collider> colliders;
+
+		internal static List<GameObject> Active() {
+			if (activeVersion == version) return active;
+			var list = new List<GameObject>();
+			foreach (var g in Roots()) Collect(g.transform, list);
+			colliders = list.SelectMany(g => g.comps.OfType<Collider>()).ToList();
+			activeVersion = version;
+			return active = list;
+		}
+		internal static List<Collider> ActiveColliders() { Active(); return colliders; }
+		static void Collect(Transform t, List<GameObject> into) {
+			if (!t.go.self) return;
+			into.Add(t.go);
+			foreach (var k in t.kids) Collect(k, into);
+		}
 		internal static IEnumerable<GameObject> Roots() {
 			return objects.Where(g => g.transform.parent == null && !g.prefab && !g.destroyed);
 		}
 
 		internal static void Refresh(GameObject g) {
+			version++;
 			foreach (var c in g.comps.ToList()) if (c is Behaviour b) b.Refresh();
 			foreach (var k in g.transform.kids.ToList()) Refresh(k.go);
 		}
@@ -210,6 +233,7 @@ namespace UnityEngine {
 		// Destroys now: children first, OnDisable and OnDestroy for behaviours that ran.
 		internal static void Kill(Object o) {
 			if (o.destroyed) return;
+			version++;
 			if (o is GameObject g) {
 				foreach (var k in g.transform.kids.ToList()) Kill(k.go);
 				foreach (var c in g.comps.ToList()) Kill(c);

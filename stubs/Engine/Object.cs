@@ -73,6 +73,7 @@ namespace UnityEngine {
 			transform = new Transform { go = this };
 			comps.Add(transform);
 			Engine.objects.Add(this);
+			Engine.version++;
 		}
 
 		public Transform transform { get; private set; }
@@ -107,6 +108,7 @@ namespace UnityEngine {
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			comps.Add(c);
+			Engine.version++;
 			if (c is Behaviour b) b.Refresh();
 			return c;
 		}

@@ -46,12 +46,12 @@ namespace UnityEngine {
 			hitInfo = new RaycastHit();
 			var d = direction.normalized;
 			float best = distance;
-			foreach (var c in Colliders()) {
+			foreach (var c in Engine.ActiveColliders()) {
 				var b = c.bounds;
+				Vector3 lo = b.min, hi = b.max;
 				float near = 0, far = float.PositiveInfinity;
-				if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) ||
-					!Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far) ||
-					!Slab(origin.z, d.z, b.min.z, b.max.z, ref near, ref far)) continue;
+				if (!Slab(origin.x, d.x, lo.x, hi.x, ref near, ref far) || !Slab(origin.y, d.y, lo.y, hi.y, ref near, ref far) ||
+					!Slab(origin.z, d.z, lo.z, hi.z, ref near, ref far)) continue;
 				if (near <= 0 || near > best) continue;
 				best = near;
 				hitInfo.collider = c;
@@ -68,9 +68,6 @@ namespace UnityEngine {
 			return near <= far;
 		}
 
-		internal static List<Collider> Colliders() {
-			return Engine.Active().SelectMany(g => g.comps.OfType<Collider>()).ToList();
-		}
 
 		static bool Overlap(Bounds a, Bounds b) {
 			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y
@@ -79,12 +76,13 @@ namespace UnityEngine {
 
 		// Run once a frame: pairs that overlap now and did not last frame get OnTriggerEnter both ways.
 		internal static void Triggers() {
-			var cs = Colliders();
+			// Sorted by the boxes' left edges, each box is only compared with those starting before its right edge.
+			var cs = Engine.ActiveColliders().OrderBy(c => c.bounds.min.x).ToList();
 			var bs = cs.Select(c => c.bounds).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			var entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < cs.Count; i++)
-				for (int j = i + 1; j < cs.Count; j++) {
+				for (int j = i + 1; j < cs.Count && bs[j].min.x < bs[i].max.x; j++) {
 					if (cs[i].go == cs[j].go || !Overlap(bs[i], bs[j])) continue;
 					now.Add((cs[i], cs[j]));
 					now.Add((cs[j], cs[i]));

@@ -41,7 +41,7 @@ namespace UnityEngine {
 					finished = true;
 				}
 			});
-			lock (pending) pending.Add(task);
+			lock (pending) { pending.RemoveAll(t => t.IsCompleted); pending.Add(task); }
 		}
 
 		public bool isDone { get { return finished; } }
