@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -117,14 +116,9 @@ public static class Commands
 		if (input != null)
 			text.Append(" input \"").Append(input.value).Append('"');
 		text.AppendLine();
-		foreach (Transform child in Children(go.transform))
+		foreach (Transform child in Host.Children(go.transform))
 			if (child.gameObject.activeSelf)
 				Show(child.gameObject, depth + 1, text);
-	}
-
-	// The stand-in's Transform has no public list of children (Unity's Transform enumerates them).
-	static IEnumerable<Transform> Children(Transform t) {
-		return (IEnumerable<Transform>)typeof(Transform).GetField("kids", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(t);
 	}
 
 	static GameObject Existing(string path) {

@@ -282,7 +282,7 @@ public static class Scenes
 	}
 
 	static Component Add(GameObject go, Type type) {
-		Component c = go.GetType().GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null) as Component;
+		Component c = go.AddComponent(type);
 		if (type.Assembly == typeof(Global).Assembly) {
 			placed.TryAdd(type, c);
 			unfilled.Add(c);

@@ -10,7 +10,7 @@ for p in stubs/ConfServer example; do
 	out=$(dotnet build -v q -nologo "$p" 2>&1) || { echo "$out"; exit 1; }
 done
 # The server stops when its stdin (the coprocess pipe) closes.
-coproc SERVER { exec dotnet stubs/ConfServer/bin/Debug/net10.0/ConfServer.dll 0 2>"$GAME_DATA_PATH/confserver.log"; }
+coproc SERVER { exec dotnet stubs/ConfServer/bin/Debug/net10.0/ConfServer.dll 0 stubs/ConfServer/giftcodes.txt 2>"$GAME_DATA_PATH/confserver.log"; }
 SERVER_IN=${SERVER[1]}
 trap 'exec {SERVER_IN}>&-; wait "$SERVER_PID" 2>/dev/null || true' EXIT
 read -r GAME_SERVER <&"${SERVER[0]}" || { echo "ConfServer did not start: see $GAME_DATA_PATH/confserver.log"; exit 1; }

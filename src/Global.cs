@@ -73,6 +73,10 @@ public class Global : MonoBehaviour {
 		get { return ReadString(SaveData.lastLoginTime); }
 		set { WriteString(SaveData.lastLoginTime, value); }
 	}
+	public int LoginAmount {
+		get { return ReadInt(SaveData.loginAmount, 0); }
+		set { WriteInt(SaveData.loginAmount, value); }
+	}
 	public string LastLightingTime {
 		get { return ReadString(SaveData.lastLightTime); }
 		set { WriteString(SaveData.lastLightTime, value); }

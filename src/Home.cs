@@ -22,7 +22,8 @@ public class Home : MonoBehaviour
 	private float hp = 5;
 
 	/// <summary>
-	/// Once at 0 it stays there: Hero, UIGame and the pickups read Hp <= 0 as "the base has fallen".
+	/// Once at 0 it stays there: Hero, UIGame and PropsManager read an Hp of 0 or less as "the base
+	/// has fallen".
 	/// </summary>
 	public float Hp {
 		get { return hp; }

@@ -3,12 +3,13 @@ using System;
 
 /// <summary>
 /// The daily login reward panel, opened by the cover on the first start of a day. The reward
-/// follows the day of the week. Claiming grants it and shows it in the reward pop-up, whose Yes
-/// closes this panel (HideLogic) and stores the login date.
+/// follows the count of days logged in one after another (back to day 1 after a missed day, the
+/// seventh day repeating). Claiming grants it and shows it in the reward pop-up, whose Yes
+/// closes this panel (HideLogic) and stores the login date and the count.
 /// </summary>
 public class UILogin : MonoBehaviour
 {
-	// Sunday first: the reward icon and count of each day of the week.
+	// The reward icon and count of each day in a row.
 	private static readonly string[] rewardIco = { "diamond_small", "gold_small", "light_small_1", "gold_small", "diamond_small", "light_small_1", "gold_small" };
 	private static readonly int[] rewardNum = { 20, 200, 5, 500, 10, 10, 1000 };
 
@@ -19,7 +20,11 @@ public class UILogin : MonoBehaviour
 	private bool claimed;
 
 	void OnEnable() {
-		day = (int)DateTime.Now.DayOfWeek;
+		day = 0;
+		if (Global.Instance.LastLoginTime != string.Empty
+			&& DateTime.Parse(Global.Instance.LastLoginTime).Date == DateTime.Now.Date.AddDays(-1)) {
+			day = Math.Min(Global.Instance.LoginAmount, rewardNum.Length - 1);
+		}
 		claimed = false;
 		ico.spriteName = rewardIco[day];
 		num.text = "x" + rewardNum[day];
@@ -47,6 +52,7 @@ public class UILogin : MonoBehaviour
 
 	public void HideLogic() {
 		gameObject.SetActive(false);
+		Global.Instance.LoginAmount = day + 1;
 		NetworkConnections.UpdateLoginTime();
 	}
 }

@@ -142,9 +142,12 @@ public class UIManager : MonoBehaviour
 	}
 
 	void OnCannonCallback(GameObject _button) {
+		if (!Playing()) {
+			return;
+		}
 		if (Global.Instance.Cannons <= 0) {
 			BuZu(2);
-		} else if (Playing()) {
+		} else {
 			Hero.Instance.ShootCannon();
 		}
 	}
@@ -153,9 +156,12 @@ public class UIManager : MonoBehaviour
 	/// PropsManager drops the bombs; during the level-4 guide this button ends the guide.
 	/// </summary>
 	void OnBomberCallback(GameObject _button) {
+		if (!Playing()) {
+			return;
+		}
 		if (Global.Instance.Bombers <= 0) {
 			BuZu(3);
-		} else if (Playing()) {
+		} else {
 			Global.Instance.Bombers--;
 			UIGame.updateBomberCount = true;
 			Global.Instance.BomberOk = true;
@@ -166,9 +172,12 @@ public class UIManager : MonoBehaviour
 	}
 
 	void OnXiongBaoCallback(GameObject _button) {
+		if (!Playing()) {
+			return;
+		}
 		if (Global.Instance.XiongBaos <= 0) {
 			BuZu(4);
-		} else if (Playing() && !Global.Instance.XunZhang) {
+		} else if (!Global.Instance.XunZhang) {
 			Global.Instance.XiongBaos--;
 			UIGame.updateXiongBaoCount = true;
 			Hero.Instance.XiongBaoMoShi();
@@ -179,9 +188,12 @@ public class UIManager : MonoBehaviour
 	/// Nothing is spent while every rampart already has its shell.
 	/// </summary>
 	void OnTieQiaoCallback(GameObject _button) {
+		if (!Playing()) {
+			return;
+		}
 		if (Global.Instance.BuyedTieQiao <= 0) {
 			BuZu(1);
-		} else if (Playing() && !TiQiaoBoxManager.Instance.IsGlobalTieQiao()) {
+		} else if (!TiQiaoBoxManager.Instance.IsGlobalTieQiao()) {
 			Global.Instance.BuyedTieQiao--;
 			UIGame.updateTieQiaoCount = true;
 			TiQiaoBoxManager.Instance.OpenGlobalTieQiao();

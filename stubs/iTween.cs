@@ -1,7 +1,8 @@
 // Stands in for iTween: MoveTo / ScaleTo / RotateTo / RotateBy tween a transform over "time" seconds of
 // game time with the ease types the game uses, then send "oncomplete" (key in any letter case) to
 // "oncompletetarget" (default: the tweened object) with "oncompleteparams" if given. Each tween is an
-// iTween component on the tweened object; a new tween of the same kind replaces the running one.
+// iTween component on the tweened object; a new tween of the same kind replaces the running one,
+// unless it asks for the same as the running one, which then goes on undisturbed.
 using System;
 using System.Collections;
 using System.Linq;
@@ -45,8 +46,12 @@ public class iTween : MonoBehaviour {
 	}
 
 	static void Start(GameObject target, Hashtable args, Kind kind, Vector3 from, Vector3 to) {
-		foreach (var running in target.comps.OfType<iTween>().ToList())
-			if (running.kind == kind && !running.finished) { running.finished = true; Destroy(running); }
+		foreach (var running in target.comps.OfType<iTween>().ToList()) {
+			if (running.kind != kind || running.finished) continue;
+			if (Same(running.args, args)) return;
+			running.finished = true;
+			Destroy(running);
+		}
 		var t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.from = from;
@@ -103,6 +108,12 @@ public class iTween : MonoBehaviour {
 		if (args != null) foreach (DictionaryEntry e in args)
 			if (string.Equals(e.Key as string, key, StringComparison.OrdinalIgnoreCase)) return true;
 		return false;
+	}
+	static bool Same(Hashtable a, Hashtable b) {
+		if (a.Count != b.Count) return false;
+		foreach (DictionaryEntry e in a)
+			if (!b.ContainsKey(e.Key) || !Equals(b[e.Key], e.Value)) return false;
+		return true;
 	}
 	static float Num(object v, float fallback) { return v == null ? fallback : Convert.ToSingle(v); }
 	static Vector3 Vec(object v, Vector3 fallback) {

@@ -102,7 +102,7 @@ namespace UnityEngine {
 		internal Component GetComponent(Type type) { return comps.FirstOrDefault(type.IsInstanceOfType); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		internal Component AddComponent(Type type) {
+		public Component AddComponent(Type type) {
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (r.type != null && !r.type.IsAbstract && GetComponent(r.type) == null) AddComponent(r.type);
 			var c = (Component)Activator.CreateInstance(type, true);
