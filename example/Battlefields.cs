@@ -22,12 +22,13 @@ public static class Battlefields
 		"TiQiaoBoxManager : : TiQiaoBoxManager",
 		"Scene : : Scene",
 		"NpcManager : : NpcManager",
-		"Home : Home : Home BoxCollider : 0 -14",
-		"Rampart : Rampart : PropTieQiao BoxCollider : -1 -14",
-		"Rampart : Rampart : PropTieQiao BoxCollider : 1 -14",
-		"Rampart : Rampart : PropTieQiao BoxCollider : -1 -13",
-		"Rampart : Rampart : PropTieQiao BoxCollider : 0 -13",
-		"Rampart : Rampart : PropTieQiao BoxCollider : 1 -13",
+		// The base sits half below the play area, so tanks driving along the bottom row miss it.
+		"Home : Home : Home BoxCollider : 0 -14.5",
+		"Rampart : Rampart : PropTieQiao BoxCollider : -1 -14.5",
+		"Rampart : Rampart : PropTieQiao BoxCollider : 1 -14.5",
+		"Rampart : Rampart : PropTieQiao BoxCollider : -1 -13.5",
+		"Rampart : Rampart : PropTieQiao BoxCollider : 0 -13.5",
+		"Rampart : Rampart : PropTieQiao BoxCollider : 1 -13.5",
 		"Border : MapBorder : BoxCollider : -13 0 1 32",
 		"Border : MapBorder : BoxCollider : 13 0 1 32",
 		"Border : MapBorder : BoxCollider : 0 -15 26 1",
@@ -168,7 +169,7 @@ public static class Battlefields
 			parent = parent.FindChild(path[i]);
 		GameObject go = Make(path[path.Length - 1], parent, part.Length > 1 ? part[1] + ":" + part[2] : "");
 		if (part.Length > 3) {
-			float[] v = Array.ConvertAll(part[3].Split(' ', StringSplitOptions.RemoveEmptyEntries), float.Parse);
+			float[] v = Array.ConvertAll(part[3].Split(' ', StringSplitOptions.RemoveEmptyEntries), s => float.Parse(s, System.Globalization.CultureInfo.InvariantCulture));
 			go.transform.position = new Vector3(v[0], 0, v[1]);
 			if (v.Length > 2)
 				go.GetComponent<BoxCollider>().size = new Vector3(v[2], v.Length > 4 ? v[4] : 1, v[3]);
@@ -177,15 +178,17 @@ public static class Battlefields
 	}
 
 	/// <summary>
-	/// A new object under the parent (a prefab asset when there is none) with the recipe's tag and
-	/// scripts; the scripts' empty fields are filled at the end of Fill.
+	/// A new object at the parent's place (a prefab asset when there is none) with the recipe's tag
+	/// and scripts; the scripts' empty fields are filled at the end of Fill.
 	/// </summary>
 	static GameObject Make(string name, Transform parent, string recipe) {
 		GameObject go = new GameObject(name);
-		if (parent == null)
+		if (parent == null) {
 			Host.MakePrefab(go);
-		else
+		} else {
 			go.transform.parent = parent;
+			go.transform.localPosition = Vector3.zero;
+		}
 		string[] part = recipe.Split(':');
 		if (part[0].Trim().Length > 0)
 			go.tag = part[0].Trim();
@@ -228,7 +231,6 @@ public static class Battlefields
 				value = c.transform;
 			else if (type == typeof(Transform)) {
 				Transform point = Make(f.Name, c.transform, "").transform;
-				point.localPosition = Vector3.zero;
 				if (f.Name.StartsWith("bulletPoint0"))
 					point.rotation = Quaternion.Euler(new Vector3(0, muzzles[f.Name[12] - '1'], 0));
 				value = point;

@@ -279,9 +279,13 @@ public class UIManager : MonoBehaviour
 	/// <summary>
 	/// Back to the level map from the pause panel or the over panel. The battlefield goes, and so
 	/// do the objects it made outside itself: the hero, the enemies on the field and the camera rig.
+	/// A tank wish lent its tank for the battle only: the player's own tank is checked again.
 	/// </summary>
 	void OnBackCallback(GameObject _button) {
 		Global g = Global.Instance;
+		if (g.WishGod.StartsWith("Tank")) {
+			g.CurCheckedTank = g.TempCheckedTank;
+		}
 		g.GameingA = false;
 		g.GamePause = false;
 		Time.timeScale = 1;
