@@ -39,7 +39,8 @@ public static class Commands
 			float seconds = Number(words[1]);
 			for (float t = 0; t < seconds - 1e-5f && !Host.QuitRequested; t += Host.FrameStep)
 				Frame();
-			return "waited " + words[1] + " s: frame " + Time.frameCount;
+			// A slowed or stopped game (slow motion, pause, a prompt) says so.
+			return "waited " + words[1] + " s: frame " + Time.frameCount + (Time.timeScale != 1 ? ", time scale " + Time.timeScale.ToString(CultureInfo.InvariantCulture) : "");
 		case "tap":
 			GameObject widget = Shown(After(line, 1));
 			Host.Tap(widget);
@@ -115,6 +116,9 @@ public static class Commands
 			text.Append(" sprite ").Append(sprite.spriteName);
 		if (input != null)
 			text.Append(" input \"").Append(input.value).Append('"');
+		// A battle object asked for by name (the hero, the camera, an enemy) shows where it is.
+		if (depth == 0 && !PathOf(go).StartsWith("UI Root"))
+			text.Append(" at ").Append(go.transform.position);
 		text.AppendLine();
 		foreach (Transform child in Host.Children(go.transform))
 			if (child.gameObject.activeSelf)

@@ -27,6 +27,7 @@ public static class Scenes
 		"-AccountGuideBg : : UIManager.accountGuideBg",
 		"-AccountGuideBgForLight : : UIManager.accountGuideBgForLight",
 		"-Panel_Logo : : NetworkConnections.logoGUI",
+		"Panel_Logo/Loading : Loading",
 		"-Panel_Prompt : : NetworkConnections.promptGUI",
 		"-Panel_Bg : : NetworkConnections.bgGUI UIManager.uiBgGUI",
 		"-Panel_Cover : UICover : NetworkConnections.coverGUI UIManager.coverGUI",
@@ -113,7 +114,18 @@ public static class Scenes
 		"-Panel_Quit : UIQuit",
 		"-Panel_TiaoZhanCiShuBuZu : UITiaoZhanCiShuBuZu : UIManager.tiaoZhanCiShuBuZuGUI",
 		"-Panel_ZhanLiBuZu : UIZhanLiBuZu : UIManager.zhanlibuzuGUI",
-		"-Panel_Loading : Loading",
+	};
+
+	// Buttons that show a panel, or hide it ("-"), as NGUI's UIButtonActivate does: no code opens or closes these.
+	// ButtonLogout stands in for the back key, which opens the quit dialog.
+	static readonly string[] opens = {
+		"Panel_Cover/help > Panel_Help", "Panel_Help/ButtonBack > -Panel_Help", "Panel_LevelSelect/ButtonRank > Panel_RankList",
+		"Panel_RankList/ButtonBack > -Panel_RankList", "Panel_RankList/ButtonLogout > Panel_Quit",
+		"Panel_BuyOver/ButtonClose > -Panel_BuyOver", "Panel_BuyOverForFirst/ButtonClose > -Panel_BuyOverForFirst",
+		"Panel_LightShangXian/ButtonClose > -Panel_LightShangXian", "Panel_TiaoZhanCiShuBuZu/ButtonClose > -Panel_TiaoZhanCiShuBuZu",
+		"Panel_Prop/Gold/Button > Panel_Shop", "Panel_Prop/Diamond/Button > Panel_Shop", "Panel_Tank/Gold/Button > Panel_Shop",
+		"Panel_Tank/Diamond/Button > Panel_Shop", "Panel_Prop/Container_down/ButtonBack > -Panel_Prop",
+		"Panel_Prop/Container_down/ButtonBack > Panel_LevelSelect",
 	};
 
 	// Array fields, by name, and the lengths the code indexes.
@@ -128,6 +140,10 @@ public static class Scenes
 		{ "bigLighting", new[] { typeof(LightingMove) } }, { "uiBg", new[] { typeof(UIPanel) } },
 		{ "down", new[] { typeof(ToolsUIDestoryAnimation) } }, { "left", new[] { typeof(ToolsUIDestoryAnimation) } },
 		{ "right", new[] { typeof(ToolsUIDestoryAnimation) } }, { "tanks", new[] { typeof(ToolsMoveTo), typeof(UITankShow) } },
+		// The battle prompts go after 3 s as the red frame does; UIGame shows the next queued one only then.
+		{ "promptHpBack", new[] { typeof(UIHongKuang) } }, { "promptTimeStop", new[] { typeof(UIHongKuang) } },
+		{ "promptXunZhang", new[] { typeof(UIHongKuang) } }, { "promptTieQiao", new[] { typeof(UIHongKuang) } },
+		{ "promptBaoHuZhao", new[] { typeof(UIHongKuang) } }, { "promptBoundTask", new[] { typeof(UIHongKuang) } },
 	};
 
 	// GameObject fields that start shown, because nothing in the code ever shows them; the others start hidden.
@@ -232,6 +248,11 @@ public static class Scenes
 		Find(Cam + "Account/Diamond").GetComponent<UIAccount>().account = EnumData.Account.Diamond;
 
 		FillAll();
+		foreach (string line in opens) {
+			string target = line.Split(" > ")[1];
+			GameObject panel = Find(Cam + target.TrimStart('-'));
+			UIEventListener.Get(Make(Cam + line.Split(" > ")[0])).onClick += b => panel.SetActive(target[0] != '-');
+		}
 		Battlefields.Fill(prefabManager);
 		root.SetActive(true);
 		foreach (GameObject go in woken)

@@ -4,6 +4,7 @@ using UnityEngine;
 /// The game's bridge to the platform: ads, store links and purchases. Ads and store links only
 /// log what they would show. Each purchase goes to PaymentSDK, whose answer comes back to the
 /// "UI Root" object (where this bridge sits) as PayResult("paid:Product" or "failed:Product").
+/// The tanks opened with money (UIRMBOpen) are bought here too.
 /// </summary>
 public class Android : MonoBehaviour
 {
@@ -87,22 +88,34 @@ public class Android : MonoBehaviour
 		Buy("PropLiBao");
 	}
 
+	public void BuyTianQi() {
+		Buy("TianQi");
+	}
+
+	public void BuyHuanYing() {
+		Buy("HuanYing");
+	}
+
+	public void BuyHeJin() {
+		Buy("HeJin");
+	}
+
 	void Buy(string product) {
 		Debug.Log("Android: buying " + product);
 		PaymentSDK.getInstance.pay(product);
 	}
 
 	/// <summary>
-	/// The SDK's answer. Only a paid product is handed over, to the shop's matching ...Over.
+	/// The SDK's answer. Only a paid product is handed over, to the shop's matching ...Over or
+	/// the tank screen's On...Buy.
 	/// </summary>
 	void PayResult(string result) {
 		string product = result.Substring(result.IndexOf(':') + 1);
 		if (!result.StartsWith("paid:")) {
 			Debug.Log("Android: " + product + " was not paid");
-			// The gift pack paused the battle (timeScale 0.01); a failed payment resumes it as cancel does.
-			if (product == "PropLiBao") {
-				Time.timeScale = 1;
-			}
+			// The gift pack and the diamond shortage prompt slowed the battle (timeScale 0.01); a
+			// failed payment resumes it as cancel does.
+			Time.timeScale = 1;
 			return;
 		}
 		// The shop panel may never have been opened (UIShop.Instance unset), so it is reached through UIManager.
@@ -115,6 +128,7 @@ public class Android : MonoBehaviour
 		case "Diamond1000": shop.Diamond1000Over(); break;
 		case "Diamond1800": shop.Diamond1800Over(); break;
 		case "PropLiBao": shop.PropLiBaoOver(); break;
+		default: UIManager.Instance.tankGUI.SendMessage("On" + product + "Buy"); break;
 		}
 	}
 }

@@ -22,7 +22,7 @@ public class UILogin : MonoBehaviour
 	void OnEnable() {
 		day = 0;
 		if (Global.Instance.LastLoginTime != string.Empty
-			&& DateTime.Parse(Global.Instance.LastLoginTime).Date == DateTime.Now.Date.AddDays(-1)) {
+			&& DateTime.Parse(Global.Instance.LastLoginTime).Date == DateTime.UtcNow.Date.AddDays(-1)) {
 			day = Math.Min(Global.Instance.LoginAmount, rewardNum.Length - 1);
 		}
 		claimed = false;

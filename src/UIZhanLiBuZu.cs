@@ -55,6 +55,7 @@ public class UIZhanLiBuZu : MonoBehaviour {
     /// </summary>
     private void OnTankFactoryCallback()
     {
+        gameObject.SetActive(false);
         UIManager.Instance.tankGUI.SetActive(true);
         UIManager.Instance.propGUI.SetActive(false);
         UIManager.Instance.levelSelectGUI.SetActive(false);
@@ -65,6 +66,7 @@ public class UIZhanLiBuZu : MonoBehaviour {
     /// </summary>
     private void OnContiuneCallback()
     {
+        gameObject.SetActive(false);
         UIManager.Instance.propGUI.SetActive(true);
         UIManager.Instance.tankGUI.SetActive(false);
         UIManager.Instance.levelSelectGUI.SetActive(false);
