@@ -158,7 +158,7 @@ public class NpcAI : MonoBehaviour
 		} else if (_other.GetComponent<Tsuihikidan>()) {
 			Hp -= _other.GetComponent<Tsuihikidan>().ATK;
 		} else if (kind == EnumData.NpcTank.ZiBao && _other.CompareTag("Hero")) {
-			if (Hero.Instance.Hp > 0 && !Global.Instance.BaoHuZhao) {
+			if (Hero.Instance.Hp > 0) {
 				Hero.Instance.Hp -= atk;
 				CameraManager.Instance.ShakeScreen();
 			}

@@ -110,6 +110,8 @@ public class UIManager : MonoBehaviour
 		g.LightingCount -= g.MaxPassNumber(g.CurCheckedLevel) <= g.GetCurrentPassNumber(g.CurCheckedLevel) ? 2 : 1;
 		g.CurGolds = 0;
 		g.CurReviveTimes = 0;
+		// A xiao-boss stage leaves its warning's flag up; boss 02's stages would read it at once.
+		g.BossAppear = false;
 		propGUI.SetActive(false);
 		AccountGUI.SetActive(false);
 		uiBgGUI.SetActive(false);

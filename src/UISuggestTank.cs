@@ -156,7 +156,7 @@ public class UISuggestTank : MonoBehaviour {
 			Global.Instance.GoldCount += 10000;			
 			UIManager.Instance.overGUI.SetActive(false);
 			UIManager.Instance.gameGUI.SetActive(true);
-			Global.Instance.GamePause = true;
+			Global.Instance.GamePause = false;
 			Global.Instance.GameingA=true;
 			Global.Instance.reviveHero = true;
 			AudioManager.Instance.PlayBG(AudioManager.Instance.clipGame);
