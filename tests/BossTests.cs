@@ -8,7 +8,6 @@ public class BossTests : Play {
 	static Global g { get { return Global.Instance; } }
 	static Hero hero { get { return Hero.Instance; } }
 	static bool Shown(string path) { return GameObject.Find("UI Root/Camera/" + path) != null; }
-	static string Label(string path) { return Scenes.Find(path).GetComponent<UILabel>().text; }
 	static T Tagged<T>(string tag) where T : Component {
 		return GameObject.FindGameObjectsWithTag(tag).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}

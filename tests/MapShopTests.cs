@@ -13,7 +13,6 @@ public class MapShopTests : Play {
 
 	static Global G { get { return Global.Instance; } }
 	static bool Shown(string path) { return GameObject.Find("UI Root/Camera/" + path) != null; }
-	static string Label(string path) { return Scenes.Find(path).GetComponent<UILabel>().text; }
 
 	// The level map, from the cover's start.
 	void Map() {
@@ -24,19 +23,6 @@ public class MapShopTests : Play {
 	// Two taps on a stage: the second starts it.
 	void Twice(string stage) {
 		Do("tap " + Lv + stage, "tap " + Lv + stage, "wait 0.5");
-	}
-
-	// The console lines the game logs while the commands run.
-	string Logged(params string[] lines) {
-		TextWriter was = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try {
-			Do(lines);
-		} finally {
-			Console.SetOut(was);
-		}
-		return log.ToString();
 	}
 
 	[Fact]

@@ -27,24 +27,10 @@ public class MenuTests : Play {
 	}
 
 	static bool Shown(string path) { return GameObject.Find("UI Root/Camera/" + path) != null; }
-	static string Label(string path) { return Scenes.Find(path).GetComponent<UILabel>().text; }
 	static string Sprite(string path) { return Scenes.Find(path).GetComponent<UISprite>().spriteName; }
 
 	const string Claim = "send Panel_Login OnLingQuCallback", Yes = "send Panel_ActivenessBounds YesCallback",
 		Cover = "send Panel_Cover OnCoverClickGameCallback";
-
-	// The console lines the game logs while the commands run.
-	string Logged(params string[] lines) {
-		TextWriter was = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try {
-			Do(lines);
-		} finally {
-			Console.SetOut(was);
-		}
-		return log.ToString();
-	}
 
 	[Fact]
 	public void LogoBouncesThenMainShowsTheCoverWhenTheServerIsDown() {

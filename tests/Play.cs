@@ -25,6 +25,21 @@ public abstract class Play : IDisposable {
 		return all;
 	}
 
+	protected static string Label(string path) { return Scenes.Find(path).GetComponent<UILabel>().text; }
+
+	// The console lines the game logs while the commands run.
+	protected string Logged(params string[] lines) {
+		TextWriter was = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try {
+			Do(lines);
+		} finally {
+			Console.SetOut(was);
+		}
+		return log.ToString();
+	}
+
 	public virtual void Dispose() {
 		if (Directory.Exists(dir))
 			Directory.Delete(dir, true);
