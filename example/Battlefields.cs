@@ -194,7 +194,7 @@ public static class Battlefields
 			go.tag = part[0].Trim();
 		if (part.Length > 1)
 			foreach (string script in part[1].Split(' ', StringSplitOptions.RemoveEmptyEntries)) {
-				Component c = Add(go, TypeNamed(script));
+				Component c = go.AddComponent(Scenes.TypeNamed(script));
 				if (c.GetType().Assembly == typeof(Global).Assembly)
 					unfilled.Add(c);
 			}
@@ -202,9 +202,10 @@ public static class Battlefields
 	}
 
 	static GameObject Prefab(string name, string recipe) {
+		string key = recipe.Length > 0 ? recipe : name;
 		GameObject go;
-		if (!made.TryGetValue(recipe.Length > 0 ? recipe : name, out go))
-			made[recipe.Length > 0 ? recipe : name] = go = Make(name, null, recipe);
+		if (!made.TryGetValue(key, out go))
+			made[key] = go = Make(name, null, recipe);
 		return go;
 	}
 
@@ -242,17 +243,9 @@ public static class Battlefields
 				value = Prefab(f.Name, recipes.TryGetValue(c.GetType().Name + "." + f.Name, out recipe)
 					|| recipes.TryGetValue(f.Name, out recipe) ? recipe : "");
 			else if (typeof(Component).IsAssignableFrom(type))
-				value = c.transform.GetComponent(type.Name) ?? Add(c.gameObject, type);
+				value = c.transform.GetComponent(type.Name) ?? c.gameObject.AddComponent(type);
 			if (value != null)
 				f.SetValue(c, value);
 		}
-	}
-
-	static Component Add(GameObject go, Type type) {
-		return (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
-	}
-
-	static Type TypeNamed(string name) {
-		return typeof(Global).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType("UnityEngine." + name);
 	}
 }

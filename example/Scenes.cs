@@ -249,9 +249,10 @@ public static class Scenes
 
 		FillAll();
 		foreach (string line in opens) {
-			string target = line.Split(" > ")[1];
-			GameObject panel = Find(Cam + target.TrimStart('-'));
-			UIEventListener.Get(Make(Cam + line.Split(" > ")[0])).onClick += b => panel.SetActive(target[0] != '-');
+			string[] part = line.Split(" > ");
+			GameObject panel = Find(Cam + part[1].TrimStart('-'));
+			bool show = part[1][0] != '-';
+			UIEventListener.Get(Make(Cam + part[0])).onClick += b => panel.SetActive(show);
 		}
 		Battlefields.Fill(prefabManager);
 		root.SetActive(true);
@@ -311,7 +312,10 @@ public static class Scenes
 		return c;
 	}
 
-	static Type TypeNamed(string name) {
+	/// <summary>
+	/// A game script, or a stand-in's type (NGUI, or UnityEngine without its namespace), by name.
+	/// </summary>
+	public static Type TypeNamed(string name) {
 		return typeof(Global).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType(name) ?? typeof(UIWidget).Assembly.GetType("UnityEngine." + name);
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -37,13 +36,7 @@ public static class Encoders {
 			des.Mode = CipherMode.CBC;
 			des.Padding = PaddingMode.PKCS7;
 			using (ICryptoTransform encryptor = des.CreateEncryptor(keyBytes, keyBytes)) {
-				using (MemoryStream ms = new MemoryStream()) {
-					using (CryptoStream cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write)) {
-						cs.Write(input, 0, input.Length);
-						cs.FlushFinalBlock();
-						return Convert.ToBase64String(ms.ToArray());
-					}
-				}
+				return Convert.ToBase64String(encryptor.TransformFinalBlock(input, 0, input.Length));
 			}
 		}
 	}

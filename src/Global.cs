@@ -11,7 +11,8 @@ public class Global : MonoBehaviour {
 	private static Global instance;
 	public static Global Instance { get { return instance; } }
 
-	private DataAccess save;
+	/// <summary>The save; DataAccess reads its file on first use.</summary>
+	private DataAccess save = new DataAccess();
 
 	/// <summary>Saved level, HP level and attack level keys per HeroTank, HuiXiong to GangTieXia.</summary>
 	private static readonly string[] tankKeys = {
@@ -35,33 +36,15 @@ public class Global : MonoBehaviour {
 	}
 
 	#region save access
-	private DataAccess Save {
-		get {
-			if (save == null) {
-				save = new DataAccess();
-			}
-			return save;
-		}
-	}
+	private int ReadInt(string _key, int _default) { return save.DataReadInt(_key, _default); }
+	private void WriteInt(string _key, int _value) { save.DataWrite(_key, _value); }
+	private bool ReadBool(string _key, bool _default) { return save.DataReadBool(_key, _default); }
+	private void WriteBool(string _key, bool _value) { save.DataWrite(_key, _value); }
+	private string ReadString(string _key) { return save.DataReadString(_key, string.Empty); }
+	private void WriteString(string _key, string _value) { save.DataWrite(_key, _value ?? string.Empty); }
 
-	private int ReadInt(string _key, int _default) { return Save.DataReadInt(_key, _default); }
-	private void WriteInt(string _key, int _value) { Save.DataWrite(_key, _value); }
-	private bool ReadBool(string _key, bool _default) { return Save.DataReadBool(_key, _default); }
-	private void WriteBool(string _key, bool _value) { Save.DataWrite(_key, _value); }
-	private string ReadString(string _key) { return Save.DataReadString(_key, string.Empty); }
-	private void WriteString(string _key, string _value) { Save.DataWrite(_key, _value ?? string.Empty); }
-
-	/// <summary>
-	/// The scene's TankData; without one (e.g. a test) a TankData is added to this object.
-	/// </summary>
-	private TankData Tanks {
-		get {
-			if (TankData.Instance == null) {
-				gameObject.AddComponent<TankData>();
-			}
-			return TankData.Instance;
-		}
-	}
+	/// <summary>The scene's tank tables.</summary>
+	private TankData Tanks { get { return TankData.Instance; } }
 	#endregion
 
 	#region saved settings and inventory

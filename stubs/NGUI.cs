@@ -20,14 +20,11 @@ public class UILabel : UIWidget {
 	public string text = "";
 }
 
-public class UIBasicSprite : UIWidget {
+public class UISprite : UIWidget {
 	float fill = 1;
 
-	public float fillAmount { get { return fill; } set { fill = value < 0 ? 0 : value > 1 ? 1 : value; } }
-}
-
-public class UISprite : UIBasicSprite {
 	public string spriteName;
+	public float fillAmount { get { return fill; } set { fill = value < 0 ? 0 : value > 1 ? 1 : value; } }
 }
 
 public class UIPanel : UIRect {

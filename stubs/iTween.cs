@@ -1,8 +1,8 @@
 // Stands in for iTween: MoveTo / ScaleTo / RotateTo / RotateBy tween a transform over "time" seconds of
-// game time with the ease types the game uses, then send "oncomplete" (key in any letter case) to
-// "oncompletetarget" (default: the tweened object) with "oncompleteparams" if given. Each tween is an
-// iTween component on the tweened object; a new tween of the same kind replaces the running one,
-// unless it asks for the same as the running one, which then goes on undisturbed.
+// game time with the ease types the game uses, then send "oncomplete" (key in any letter case) to the
+// tweened object. Each tween is an iTween component on the tweened object; a new tween of the same
+// kind replaces the running one, unless it asks for the same as the running one, which then goes on
+// undisturbed.
 using System;
 using System.Collections;
 using System.Linq;
@@ -58,8 +58,7 @@ public class iTween : MonoBehaviour {
 		t.to = to;
 		t.args = args;
 		t.duration = Num(Get(args, "time"), 1);
-		var ease = Get(args, "easetype");
-		t.ease = ease is EaseType e ? e : ease is string s ? (EaseType)Enum.Parse(typeof(EaseType), s, true) : EaseType.linear;
+		t.ease = Get(args, "easetype") is EaseType e ? e : EaseType.linear;
 	}
 
 	void Update() {
@@ -71,10 +70,7 @@ public class iTween : MonoBehaviour {
 		finished = true;
 		Destroy(this);
 		var method = Get(args, "oncomplete") as string;
-		if (method == null) return;
-		var receiver = Get(args, "oncompletetarget") as GameObject ?? gameObject;
-		if (Has(args, "oncompleteparams")) receiver.SendMessage(method, Get(args, "oncompleteparams"));
-		else receiver.SendMessage(method);
+		if (method != null) gameObject.SendMessage(method);
 	}
 
 	void Apply(Vector3 v) {
@@ -104,11 +100,6 @@ public class iTween : MonoBehaviour {
 			if (string.Equals(e.Key as string, key, StringComparison.OrdinalIgnoreCase)) return e.Value;
 		return null;
 	}
-	static bool Has(Hashtable args, string key) {
-		if (args != null) foreach (DictionaryEntry e in args)
-			if (string.Equals(e.Key as string, key, StringComparison.OrdinalIgnoreCase)) return true;
-		return false;
-	}
 	static bool Same(Hashtable a, Hashtable b) {
 		if (a.Count != b.Count) return false;
 		foreach (DictionaryEntry e in a)
@@ -117,7 +108,7 @@ public class iTween : MonoBehaviour {
 	}
 	static float Num(object v, float fallback) { return v == null ? fallback : Convert.ToSingle(v); }
 	static Vector3 Vec(object v, Vector3 fallback) {
-		return v is Vector3 p ? p : v is Transform t ? t.position : fallback;
+		return v is Vector3 p ? p : fallback;
 	}
 	static float Near(float from, float to) {
 		float d = ((to - from) % 360 + 540) % 360 - 180;

@@ -15,7 +15,9 @@ public class StateTests : IDisposable {
 	Global New() {
 		Host.Reset();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
-		return new GameObject("Global").AddComponent<Global>();
+		GameObject go = new GameObject("Global");
+		go.AddComponent<TankData>();
+		return go.AddComponent<Global>();
 	}
 
 	void Edit(string from, string to) {

@@ -31,7 +31,6 @@ namespace UnityEngine {
 			Engine.doomed.Clear();
 			Engine.posted.Clear();
 			Engine.level = null;
-			Engine.loading = false;
 			Engine.now = 0;
 			Time.timeScale = 1;
 			Time.frameCount = 0;
@@ -52,18 +51,6 @@ namespace UnityEngine {
 			return go;
 		}
 
-		// Optional for scene builders: runs build with the life cycle held back, then wakes the new
-		// objects parent first, so every object exists before the first Awake (as a Unity scene load).
-		public static void BuildScene(Action build) {
-			Engine.loading = true;
-			try {
-				build();
-			} finally {
-				Engine.loading = false;
-				foreach (var root in Engine.Roots().ToList()) Engine.Refresh(root);
-			}
-		}
-
 		public static void SeedRandom(int seed) { Random.source = new System.Random(seed); }
 
 		public static void Step() {
@@ -79,7 +66,8 @@ namespace UnityEngine {
 			foreach (var b in all) if (b.live && !b.started) { b.started = true; Engine.Call(b, "Start"); }
 			foreach (var b in all) if (b.live && b.started) Engine.Call(b, "Update");
 			Engine.RunTimers();
-			foreach (var b in all) if (b.live && b.started) Engine.Call(b, "FixedUpdate");
+			// As in Unity, no physics step runs while time stands still.
+			if (Time.timeScale > 0) foreach (var b in all) if (b.live && b.started) Engine.Call(b, "FixedUpdate");
 			foreach (var b in all) if (b.live && b.started) Engine.Call(b, "LateUpdate");
 			Physics.Triggers();
 			Engine.Flush();
@@ -118,7 +106,6 @@ namespace UnityEngine {
 		internal static readonly List<Object> doomed = new List<Object>();
 		internal static readonly List<Action> posted = new List<Action>();
 		internal static string level;
-		internal static bool loading;
 		internal static double now;
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
@@ -214,9 +201,7 @@ namespace UnityEngine {
 			var due = invokes.Where(i => now + 1e-6 >= i.due).OrderBy(i => i.due).ToList();
 			foreach (var i in due) {
 				if (!invokes.Remove(i) || !i.owner) continue;
-				var m = Method(i.owner.GetType(), i.method, false);
-				if (m == null) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-				else Call(i.owner, i.method);
+				if (!Call(i.owner, i.method)) Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
 			}
 		}
 

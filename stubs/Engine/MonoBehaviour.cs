@@ -48,12 +48,11 @@ namespace UnityEngine {
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
-		// null: next frame; WaitForSeconds: scaled time; WWW: until done; Coroutine: until it ends.
+		// null: next frame; WaitForSeconds: scaled time; WWW: until done.
 		internal bool Ready {
 			get {
 				if (wait is WaitForSeconds) return Engine.now + 1e-6 >= until;
 				if (wait is WWW www) return www.isDone;
-				if (wait is Coroutine c) return c.done;
 				return Time.frameCount > frame;
 			}
 		}

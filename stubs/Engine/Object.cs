@@ -49,7 +49,7 @@ namespace UnityEngine {
 		// Brings the life cycle up to date with the object's state: Awake on first activation,
 		// then OnEnable/OnDisable when "active and enabled" changes. Deactivation stops coroutines.
 		internal void Refresh() {
-			if (destroyed || go == null || Engine.loading) return;
+			if (destroyed || go == null) return;
 			if (go.ActiveInHierarchy && !awoken) {
 				awoken = true;
 				Engine.Call(this, "Awake");

@@ -68,7 +68,6 @@ namespace UnityEngine {
 			return near <= far;
 		}
 
-
 		static bool Overlap(Bounds a, Bounds b) {
 			return a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y
 				&& a.min.z < b.max.z && b.min.z < a.max.z;

@@ -24,40 +24,25 @@ namespace UnityEngine {
 		public TouchPhase phase { get; internal set; }
 	}
 
-	// Keys, the mouse button and the touch are set by the host between frames; "Up" and "Down"
-	// answers are true for exactly the next frame, a Began/Moved touch becomes Stationary after one
-	// frame and an Ended touch goes away after one frame.
+	// The touch is set by the host between frames: a Began/Moved touch becomes Stationary after one
+	// frame and an Ended touch goes away after one frame. Keys and the mouse are only read in the
+	// editor, which this player is not (Application.platform), so none is ever down.
 	public sealed class Input {
-		static HashSet<KeyCode> held = new HashSet<KeyCode>(), released = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-		static HashSet<int> buttons = new HashSet<int>(), pressed = new HashSet<int>(), down = new HashSet<int>();
 		static readonly List<Touch> touches = new List<Touch>();
 
-		public static Vector3 mousePosition { get; set; }
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return down.Contains(button); }
+		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
 
-		public static void SetKey(KeyCode key, bool down) {
-			if (down) held.Add(key);
-			else if (held.Remove(key)) released.Add(key);
-		}
-		public static void SetMouseButton(int button, bool down) {
-			if (!down) buttons.Remove(button);
-			else if (buttons.Add(button)) pressed.Add(button);
-		}
 		public static void SetTouch(Vector2 position, TouchPhase phase) {
 			touches.Clear();
 			touches.Add(new Touch(position, phase));
 		}
-		public static void ClearTouches() { touches.Clear(); }
 
 		internal static void NextFrame() {
-			up = released;
-			released = new HashSet<KeyCode>();
-			down = pressed;
-			pressed = new HashSet<int>();
 			for (int i = touches.Count - 1; i >= 0; i--) {
 				var t = touches[i];
 				if (t.fresh) t.fresh = false;
@@ -67,12 +52,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Reset() {
-			held.Clear(); released.Clear(); up.Clear();
-			buttons.Clear(); pressed.Clear(); down.Clear();
-			touches.Clear();
-			mousePosition = Vector3.zero;
-		}
+		internal static void Reset() { touches.Clear(); }
 	}
 
 	public sealed class Screen {
