@@ -125,7 +125,8 @@ public static class Scenes
 		"Panel_LightShangXian/ButtonClose > -Panel_LightShangXian", "Panel_TiaoZhanCiShuBuZu/ButtonClose > -Panel_TiaoZhanCiShuBuZu",
 		"Panel_Prop/Gold/Button > Panel_Shop", "Panel_Prop/Diamond/Button > Panel_Shop", "Panel_Tank/Gold/Button > Panel_Shop",
 		"Panel_Tank/Diamond/Button > Panel_Shop", "Panel_Prop/Container_down/ButtonBack > -Panel_Prop",
-		"Panel_Prop/Container_down/ButtonBack > Panel_LevelSelect",
+		"Panel_Prop/Container_down/ButtonBack > Panel_LevelSelect", "Panel_LiPinWin/ButtonClose > -Panel_LiPinWin",
+		"Panel_LiPinOver/ButtonClose > -Panel_LiPinOver",
 	};
 
 	// Array fields, by name, and the lengths the code indexes.
