@@ -100,6 +100,14 @@ public static class Battlefields
 	// The four muzzles of bunkers, turrets and burst shells face +x, +z, -x and -z.
 	static readonly float[] muzzles = { 90, 0, 270, 180 };
 
+	// Points a tank (1 x 1, facing +z) holds away from its centre: the rays from its front corners and,
+	// nearer the middle, the ones that tell a corner from a wall; the two muzzles of a double barrel.
+	static readonly Dictionary<string, Vector3> points = new Dictionary<string, Vector3> {
+		{ "rayPointLeft", new Vector3(-0.45f, 0, 0.45f) }, { "rayPointRight", new Vector3(0.45f, 0, 0.45f) },
+		{ "rayPointLeftCollision", new Vector3(-0.2f, 0, 0.45f) }, { "rayPointRightCollision", new Vector3(0.2f, 0, 0.45f) },
+		{ "bulletPointLeft", new Vector3(-0.25f, 0, 0.5f) }, { "bulletPointRight", new Vector3(0.25f, 0, 0.5f) },
+	};
+
 	static Dictionary<string, GameObject> made;
 	static List<Component> unfilled;
 
@@ -121,6 +129,10 @@ public static class Battlefields
 		}
 		for (int i = 0; i < unfilled.Count; i++)
 			FillFields(unfilled[i]);
+		// Shells have the box Straight_Bullet gives them at scale 1.
+		foreach (GameObject go in made.Values)
+			if (go.GetComponent<Straight_Bullet>())
+				go.GetComponent<BoxCollider>().size = new Vector3(0.6f, 1, 0.8f);
 	}
 
 	static GameObject Battlefield(string name, int code, int count) {
@@ -232,6 +244,9 @@ public static class Battlefields
 				value = c.transform;
 			else if (type == typeof(Transform)) {
 				Transform point = Make(f.Name, c.transform, "").transform;
+				Vector3 at;
+				if (points.TryGetValue(f.Name, out at))
+					point.localPosition = at;
 				if (f.Name.StartsWith("bulletPoint0"))
 					point.rotation = Quaternion.Euler(new Vector3(0, muzzles[f.Name[12] - '1'], 0));
 				value = point;

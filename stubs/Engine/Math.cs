@@ -74,6 +74,15 @@ namespace UnityEngine {
 			double y2 = y * cx - z * sx, z2 = y * sx + z * cx;
 			return new Vector3((float)(x * cy + z2 * sy), (float)y2, (float)(-x * sy + z2 * cy));
 		}
+
+		// The inverse of Turn: undoes the y, then the x, then the z turn.
+		internal static Vector3 Unturn(Vector3 e, Vector3 v) {
+			double r = Math.PI / 180, cz = Math.Cos(e.z * r), sz = Math.Sin(e.z * r);
+			double cx = Math.Cos(e.x * r), sx = Math.Sin(e.x * r), cy = Math.Cos(e.y * r), sy = Math.Sin(e.y * r);
+			double x = v.x * cy - v.z * sy, z2 = v.x * sy + v.z * cy;
+			double y = v.y * cx + z2 * sx, z = -v.y * sx + z2 * cx;
+			return new Vector3((float)(x * cz + y * sz), (float)(-x * sz + y * cz), (float)z);
+		}
 	}
 
 	public struct Color {

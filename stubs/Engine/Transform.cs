@@ -1,5 +1,6 @@
 // Stands in for UnityEngine.Transform and Space. Plain model: world position = parent position + local
-// position, rotation = parent Euler angles + local Euler angles, scale multiplies down the hierarchy.
+// position scaled and turned by the parent, rotation = parent Euler angles + local Euler angles, scale
+// multiplies down the hierarchy.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -28,8 +29,8 @@ namespace UnityEngine {
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		public Vector3 position {
-			get { return up == null ? localPos : up.position + localPos; }
-			set { localPos = up == null ? value : value - up.position; }
+			get { return up == null ? localPos : up.position + Quaternion.Turn(up.WorldEuler, Vector3.Scale(up.LossyScale, localPos)); }
+			set { localPos = up == null ? value : Div(Quaternion.Unturn(up.WorldEuler, value - up.position), up.LossyScale); }
 		}
 		public Quaternion rotation {
 			get { return new Quaternion(WorldEuler); }
