@@ -40,11 +40,11 @@ public static class Battlefields
 		// The spike tower: its range is the root's box, the tappable (taller) tower a child.
 		"CiBaoTa : : CiBaoTa BoxCollider : 5 -10 6 6",
 		"CiBaoTa/Tower : cibaota : CiBaoTaHp BoxCollider : 5 -10 1 1 2",
-		"TimeStop : proptimestop : BoxCollider : -8 -5",
-		"BaoHu : propbaohu : BoxCollider : -4 -5",
-		"TieQiao : proptieqiao : BoxCollider : 0 -5",
-		"HpPackage : prophppackage : BoxCollider : 4 -5",
-		"XunZhang : propxunzhang : BoxCollider : 8 -5",
+		"TimeStop : proptimestop : PropPickup BoxCollider : -8 -5",
+		"BaoHu : propbaohu : PropPickup BoxCollider : -4 -5",
+		"TieQiao : proptieqiao : PropPickup BoxCollider : 0 -5",
+		"HpPackage : prophppackage : PropPickup BoxCollider : 4 -5",
+		"XunZhang : propxunzhang : PropPickup BoxCollider : 8 -5",
 	};
 
 	/// <summary>
@@ -53,7 +53,7 @@ public static class Battlefields
 	/// </summary>
 	static readonly Dictionary<int, string[]> bonus = new Dictionary<int, string[]> {
 		{ 121, new[] { "GuangLingTa{1} : : GuangLingTa BoxCollider : {0} 6 6", "GuangLingTa{1}/HP : guanglingta : GuangLingTaHP BoxCollider : {0}" } },
-		{ 122, new[] { "Gear{1} : chilun : BoxCollider : {0}" } },
+		{ 122, new[] { "Gear{1} : chilun : PropPickup BoxCollider : {0}" } },
 		{ 123, new[] { "Point{1} : : targetPoint BoxCollider : {0}" } },
 		{ 124, new[] { "Boss01Manager : : Boss01Manager", "Boss01Manager/Boss01 : Boss : Boss01 BoxCollider : 0 10",
 			"Boss01Manager/Left : : : 10 10", "Boss01Manager/Right : : : -10 10" } },

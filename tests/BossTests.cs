@@ -172,6 +172,23 @@ public class BossTests : Play {
 	}
 
 	[Fact]
+	public void AGearOrAPickupIsTakenOnce() {
+		Stage(0);
+		string field = GameObject.FindGameObjectWithTag("Home").transform.parent.name + "/";
+		foreach (string name in new[] { "Gear0", "HpPackage" }) {
+			Vector3 at = Scenes.Find(field + name).transform.position;
+			for (int i = 0; i < 2; i++) {
+				Place(at.x, at.z);
+				Do("wait 0.1");
+				Place(0, -9);
+				Do("wait 0.1");
+			}
+			Assert.Null(Scenes.Find(field + name));
+		}
+		Assert.Equal(1, g.BoundCurrentCount);
+	}
+
+	[Fact]
 	public void Stage4SpikeTowerIsAFreeTrialThenTenDiamonds() {
 		New(3);
 		g.Guide_CiBaoTa = false;
