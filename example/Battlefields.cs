@@ -156,6 +156,13 @@ public static class Battlefields
 			boss.leftBorder = manager.FindChild("Left");
 			boss.rightBorder = manager.FindChild("Right");
 			boss.gameObject.SetActive(false);
+			// Its coins are worth 10, 5 and 1.
+			string[] coins = { "goldCoin", "silverCoin", "copperCoin" };
+			for (int i = 0; i < coins.Length; i++) {
+				GameObject coin = Make(coins[i], null, ": Coin");
+				coin.GetComponent<Coin>().coinKind = (EnumData.CoinKind)i;
+				typeof(Boss01).GetField(coins[i]).SetValue(boss, coin);
+			}
 			manager.GetComponent<Boss01Manager>().tank = boss.gameObject;
 		}
 		if (code == 123) {

@@ -249,6 +249,8 @@ public static class Scenes
 		Find(Cam + "Account/Diamond").GetComponent<UIAccount>().account = EnumData.Account.Diamond;
 
 		FillAll();
+		// Boss01's coins fly to the HUD's gold icon.
+		((UIGame)placed[typeof(UIGame)]).coinIco.tag = TagData.tag_CoinPoint;
 		foreach (string line in opens) {
 			string[] part = line.Split(" > ");
 			GameObject panel = Find(Cam + part[1].TrimStart('-'));

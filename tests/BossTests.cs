@@ -75,10 +75,15 @@ public class BossTests : Play {
 		Assert.True(boss.activeSelf && !Shown("Panel_Warning") && !g.GamePause);
 		Shoot(boss.transform, () => Shown("Panel_GameMenu/bossHp"));
 		Assert.True(Scenes.Find("Panel_GameMenu/bossHp").GetComponent<UISprite>().fillAmount < 1);
+		int gold = g.CurGolds;
 		for (int i = 0; i < 5 && !Shown("Panel_Over"); i++)
 			Do(Bomber, "wait 0.5");
 		Assert.True(Shown("Panel_Over/Win") && !boss);
 		Assert.Equal("Diamonds x10", Label("Panel_Over/Win/Bound"));
+		// Its coins pay its gold.
+		Assert.Equal(gold + TankData.Instance.Boss01Gold, g.CurGolds);
+		Assert.Equal(g.CurGolds.ToString(), Label("Panel_Over/Win/Gold"));
+		Assert.True(GameObject.Find("goldCoin(Clone)") == null && GameObject.Find("copperCoin(Clone)") == null);
 	}
 
 	[Fact]
