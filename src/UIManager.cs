@@ -281,13 +281,16 @@ public class UIManager : MonoBehaviour
 	/// <summary>
 	/// Back to the level map from the pause panel or the over panel. The battlefield goes, and so
 	/// do the objects it made outside itself: the hero, the enemies on the field and the camera rig.
-	/// A tank wish lent its tank for the battle only: the player's own tank is checked again.
+	/// Double gold and the wish were bought for this battle only: they are used up, and a tank wish's
+	/// lent tank gives way to the player's own.
 	/// </summary>
 	void OnBackCallback(GameObject _button) {
 		Global g = Global.Instance;
 		if (g.WishGod.StartsWith("Tank")) {
 			g.CurCheckedTank = g.TempCheckedTank;
 		}
+		g.DoubleGold = false;
+		g.WishGod = string.Empty;
 		g.GameingA = false;
 		g.GamePause = false;
 		Time.timeScale = 1;

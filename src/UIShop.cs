@@ -239,6 +239,7 @@ public class UIShop : MonoBehaviour {
 	}
 	
 	void ButtonBackCallback() {
+		Time.timeScale = 1;
 		// The hide runs after 0.3 seconds, before the one-second slide back finishes.
 		iTween.MoveTo(animationObj, iTween.Hash("position",initPoint.position,"time",1));
 		Invoke("HideSelf", 0.3f);

@@ -239,6 +239,24 @@ public class BattleTests : Play {
 	}
 
 	[Fact]
+	public void LeavingTheShopTheShortagePromptOpenedResumesTheBattle() {
+		Stage(0);
+		Do("tap Panel_GameMenu/Buttons/ButtonCannon", "send Panel_PropBuZu YesCallback");
+		Assert.True(Shown("Panel_Shop") && Time.timeScale < 1);
+		Do("send Panel_Shop ButtonBackCallback", "wait 0.5");
+		Assert.True(!Shown("Panel_Shop") && Time.timeScale == 1);
+	}
+
+	[Fact]
+	public void DoubleGoldAndTheWishAreUsedUpByOneBattle() {
+		Stage(0);
+		g.DoubleGold = true;
+		g.WishGod = EnumData.Wish.ATK5.ToString();
+		Do("tap Panel_GameMenu/ButtonPause", "tap Panel_Pause/ButtonQuit", "wait 0.5", "send Panel_LevelSelect OnLevelSelectStartCallback", "wait 0.5");
+		Assert.True(!g.DoubleGold && g.WishGod == "" && Shown("Panel_Prop/buttonDoubleGold") && Label("Panel_Prop/wishLabel") == "");
+	}
+
+	[Fact]
 	public void LowHpOffersTheGiftPack() {
 		Stage(0);
 		Assert.False(Shown(Hud + "buttonPropLiBao"));
