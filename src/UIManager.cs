@@ -155,11 +155,15 @@ public class UIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// PropsManager drops the bombs; during the level-4 guide this button ends the guide.
+	/// PropsManager drops the bombs; during the level-4 guide this button ends the guide, with or
+	/// without a bomber.
 	/// </summary>
 	void OnBomberCallback(GameObject _button) {
 		if (!Playing()) {
 			return;
+		}
+		if (UIGame.Instance.bomberGuide.activeSelf) {
+			UIGame.Instance.BomberButtonGuideOver();
 		}
 		if (Global.Instance.Bombers <= 0) {
 			BuZu(3);
@@ -167,9 +171,6 @@ public class UIManager : MonoBehaviour
 			Global.Instance.Bombers--;
 			UIGame.updateBomberCount = true;
 			Global.Instance.BomberOk = true;
-			if (UIGame.Instance.bomberGuide.activeSelf) {
-				UIGame.Instance.BomberButtonGuideOver();
-			}
 		}
 	}
 

@@ -111,14 +111,19 @@ public class BattleTests : Play {
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	[Fact]
-	public void StageFiveBomberGuidePausesUntilTheBomberFlies() {
+	// Stage 5's bomber guide comes after a few kills.
+	void BomberGuide() {
 		Stage(4);
 		for (int i = 0; i < 6 && !g.GamePause; i++) {
 			Field()[0].Hp = 0;
 			Do("wait 1");
 		}
 		Assert.True(Shown(Hud + "bomberGuide") && NpcManager.NpcTotalCount < 10);
+	}
+
+	[Fact]
+	public void StageFiveBomberGuidePausesUntilTheBomberFlies() {
+		BomberGuide();
 		NpcAI[] field = Field();
 		Vector3 at = field[0].transform.position;
 		Do("wait 1");
@@ -127,6 +132,13 @@ public class BattleTests : Play {
 		Do("tap Panel_GameMenu/Buttons/ButtonBomber", "wait 0.1");
 		Assert.True(!Shown(Hud + "bomberGuide") && !g.GamePause && g.Bombers == 0);
 		Assert.All(field, n => Assert.True(n.Hp <= 0));
+	}
+
+	[Fact]
+	public void TheBomberButtonEndsTheGuideWithoutABomberAndOffersOne() {
+		BomberGuide();
+		Do("tap Panel_GameMenu/Buttons/ButtonBomber");
+		Assert.True(!Shown(Hud + "bomberGuide") && !g.GamePause && Shown("Panel_PropBuZu"));
 	}
 
 	[Fact]
