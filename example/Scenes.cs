@@ -129,6 +129,11 @@ public static class Scenes
 		"Panel_LiPinOver/ButtonClose > -Panel_LiPinOver",
 	};
 
+	// Buttons that send a purchase to the Android bridge on "UI Root", as NGUI's UIButtonMessage does.
+	static readonly string[] sends = {
+		"Panel_Tank/rmbTianQi > BuyTianQi", "Panel_Tank/rmbHuanYing > BuyHuanYing", "Panel_Tank/rmbHeJin > BuyHeJin",
+	};
+
 	// Array fields, by name, and the lengths the code indexes.
 	static readonly Dictionary<string, int> lengths = new Dictionary<string, int> {
 		{ "levelTag", 45 }, { "tanks", 7 }, { "points", 7 }, { "upFlags", 4 }, { "upValue", 4 }, { "stars", 5 },
@@ -151,6 +156,7 @@ public static class Scenes
 	static readonly HashSet<string> shown = new HashSet<string> {
 		"LogoUI.logoImage", "LogoUI.logoDorreLia", "UIGame.coinIco", "UIProp.buttonWish", "UIPropLiBao.buttonLingQu",
 		"UIPropLiBao.buttonQuXiao", "UIPropLiBao.buttonCode", "UISuggestTank.buttonContinue", "UITank.guideUpGrade01",
+		"UITank.rmbTianQi", "UITank.rmbHuanYing", "UITank.rmbHeJin",
 	};
 
 	// GameObject fields the code instantiates: blank prefabs. Every PrefabManager field is one too.
@@ -256,6 +262,10 @@ public static class Scenes
 			GameObject panel = Find(Cam + part[1].TrimStart('-'));
 			bool show = part[1][0] != '-';
 			UIEventListener.Get(Make(Cam + part[0])).onClick += b => panel.SetActive(show);
+		}
+		foreach (string line in sends) {
+			string[] part = line.Split(" > ");
+			UIEventListener.Get(Make(Cam + part[0])).onClick += b => root.SendMessage(part[1]);
 		}
 		Battlefields.Fill(prefabManager);
 		root.SetActive(true);

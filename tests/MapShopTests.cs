@@ -197,7 +197,7 @@ public class MapShopTests : Play {
 	public void PaidPurchasesGrantWithTheFirstBonusTheCapsAndTheTank() {
 		Map();
 		PaymentSDK.TestPaid = true;
-		Do("tap Panel_LevelSelect/Container/Container_right/ButtonTank", "wait 0.5", "drag Panel_Tank -10 0 release", "send \"UI Root\" BuyTianQi", "wait 0.1");
+		Do("tap Panel_LevelSelect/Container/Container_right/ButtonTank", "wait 0.5", "drag Panel_Tank -10 0 release", "tap Panel_Tank/rmbTianQi", "wait 0.1");
 		Assert.True(G.GetTankLevel(T.TianQi) == 1 && G.DiamondCount == 288 && G.CurCheckedTank == T.TianQi);
 		Do("tap Panel_Tank/Gold/Button", Item + "0/Buy\"", "wait 0.1");
 		Assert.True(G.GoldCount == 12000 && G.First001 && Shown("Panel_BuyOverForFirst") && !Shown("Panel_Shop/first01"));
