@@ -17,9 +17,8 @@ public class BaoLiManager : MonoBehaviour {
     /// </summary>
     public void BaoLie(Quaternion _rot)
     {
-        // eulerAngles.y always lies in 0..360, so a heading near 360 (such as 350) matches none of
-        // these branches and spawns nothing, although the shell is still destroyed.
-        if (Mathf.Abs(_rot.eulerAngles.y) < 30f)
+        // eulerAngles.y lies in 0..360, so a heading just below 360 (such as 350) faces forward too.
+        if (Mathf.Abs(_rot.eulerAngles.y) < 30f || _rot.eulerAngles.y > 330f)
         {
             GameObject _bullet0 = (GameObject)Instantiate(bullet, transform.position, Quaternion.identity);
             _bullet0.tag = "HeroNormalBullet";

@@ -25,16 +25,16 @@ public class Scene : MonoBehaviour
     {
         if (Global.Instance.CurCheckedLevel < 15)
         {
-            materialA.SetTexture(0, textureA01) ;
+            materialA.mainTexture = textureA01 ;
         }
         else if (Global.Instance.CurCheckedLevel < 30)
         {
-            materialA.SetTexture(0, textureB01);
+            materialA.mainTexture = textureB01;
             GameObject go = Instantiate(snowWeater, new Vector3(0, 8.8f, 0), Quaternion.identity) as GameObject;
         }
         else
         {
-            materialA.SetTexture(0, textureC01);
+            materialA.mainTexture = textureC01;
             GameObject go = Instantiate(rainWeater, new Vector3(0, 0.5f, 0), Quaternion.identity) as GameObject;
         }
 	}

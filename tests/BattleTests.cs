@@ -57,6 +57,8 @@ public class BattleTests : Play {
 		Assert.Equal(4, g.LightingCount);
 		Assert.True(Shown("Panel_Say") && !Shown("Panel_Prop"));
 		Talk();
+		Scene ground = GameObject.FindGameObjectWithTag("Home").transform.parent.FindChild("Scene").GetComponent<Scene>();
+		Assert.Same(ground.textureA01, ground.materialA.mainTexture);
 		Assert.Contains("levelTitle label \"Level task1-1\"", Do("show Panel_GameMenu/GameTask"));
 		Do("tap Panel_GameMenu/GameTask/startButton", "wait 0.5");
 		Assert.True(Shown(Hud + "guideForControl"));
@@ -152,6 +154,16 @@ public class BattleTests : Play {
 		Do("tap Panel_GameMenu/Buttons/ButtonBomber", "wait 0.1");
 		Assert.Equal(boss.MaxHp * 0.8f, boss.Hp, 3);
 		Assert.True(field.Length > 1 && field.Skip(1).All(n => n.Hp <= 0));
+	}
+
+	// Straight_Bullet's burst of a super shell, facing just left of straight up.
+	[Fact]
+	public void ASuperShellBurstsIntoThreeShellsNoneGoingBack() {
+		Stage(0);
+		GameObject burst = Hero.Instance.bullet.GetComponent<Straight_Bullet>().baolie;
+		((GameObject)Object.Instantiate(burst, Vector3.zero, Quaternion.identity)).GetComponent<BaoLiManager>().BaoLie(Quaternion.Euler(new Vector3(0, 350, 0)));
+		float[] headings = GameObject.FindGameObjectsWithTag("HeroNormalBullet").Select(b => b.transform.rotation.eulerAngles.y).OrderBy(y => y).ToArray();
+		Assert.Equal(new float[] { 0, 90, 270 }, headings);
 	}
 
 	[Fact]

@@ -1,6 +1,5 @@
 // Stands in for UnityEngine's Renderer, AudioSource, AudioClip, Camera, Material and Texture: plain
 // holders (nothing is drawn or heard). Camera.main is the camera on the object tagged "MainCamera".
-using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class Renderer : Component {
@@ -38,12 +37,10 @@ namespace UnityEngine {
 	}
 
 	public class Material : Object {
-		internal readonly Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
-
 		// Host-side constructor: Unity loads materials as assets.
 		public Material(string name) { this.name = name; }
 
-		public void SetTexture(int nameID, Texture value) { textures[nameID] = value; }
+		public Texture mainTexture { get; set; }
 	}
 
 	public class Texture : Object {
