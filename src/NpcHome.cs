@@ -7,8 +7,8 @@ using System.Collections;
 public class NpcHome : MonoBehaviour
 {
     /// <summary>
-    /// Each hit from a HeroBullet lowers this by one; the setter awards the bound and starts
-    /// DieEffect once it reaches zero or below.
+    /// Each hit from a HeroBullet lowers this by one while the base stands; the setter awards the
+    /// bound and starts DieEffect once it reaches zero.
     /// </summary>
     public GameObject effect;
     public GameObject hpBar;
@@ -58,7 +58,7 @@ public class NpcHome : MonoBehaviour
 
     void OnTriggerEnter(Collider _other)
     {
-        if (_other.CompareTag("HeroBullet"))
+        if (_other.CompareTag("HeroBullet") && Hp > 0)
         {
             Hp--;
         }
