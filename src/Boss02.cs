@@ -138,10 +138,11 @@ public class Boss02 : MonoBehaviour
 						break;
 					case boss01State.State02:
 						// Six aim effects, one per second, land within 6 units of the hero,
-						// followed by a 3 s pause.
+						// followed by a 3 s pause. None lands while the hero is gone.
 						for(int i = 0; i < 6; i ++)
 						{
-							Instantiate(ai.effectMiaoZhun, new Vector3(Hero.Instance.transform.position.x + UnityEngine.Random.Range(-6f, 6f), Hero.Instance.transform.position.y + 0.2f, Hero.Instance.transform.position.z + UnityEngine.Random.Range(-6f, 6f)), Quaternion.identity);
+							if(Hero.Instance)
+								Instantiate(ai.effectMiaoZhun, new Vector3(Hero.Instance.transform.position.x + UnityEngine.Random.Range(-6f, 6f), Hero.Instance.transform.position.y + 0.2f, Hero.Instance.transform.position.z + UnityEngine.Random.Range(-6f, 6f)), Quaternion.identity);
 							
 							yield return new WaitForSeconds(1);
 						}

@@ -62,6 +62,9 @@ public class UIRevive : MonoBehaviour {
 		NGUITools.SetActive(uiBg, true);
 		
 		Global.Instance.GamePause = true;
+		// A shop opened for want of diamonds left the bar hidden and the close button shown.
+		NGUITools.SetActive(reviveBar.gameObject, true);
+		NGUITools.SetActive(closeButton, false);
 		reviveBar.fillAmount = 1;
 	} 
 	
@@ -116,9 +119,10 @@ public class UIRevive : MonoBehaviour {
 	void OnRevive(GameObject button) {
 		
 		// The label text decides the revive path, so it must match the strings set in OnEnable
-		// exactly.
+		// exactly. The guide's revive is a gift and uses up no free revive.
 		if (reviveButton02.text == "Free Revive") {
-			Global.Instance.FreeRevive--;
+			if (!blackBgForGuide.activeSelf)
+				Global.Instance.FreeRevive--;
 			Global.Instance.reviveHero = true;
 			NGUITools.SetActive(gameObject, false);
 		} else {

@@ -25,8 +25,13 @@ public class BossTests : Play {
 
 	// From the cover through the map, the prop screen and the dialogue to the start button.
 	void Enter() {
-		Do("send Panel_Cover OnCoverClickGameCallback", "wait 0.5", "send Panel_LevelSelect OnLevelSelectStartCallback", "wait 0.5",
-			"send Panel_Prop ExpendLighting", "wait 3");
+		Do("send Panel_Cover OnCoverClickGameCallback", "wait 0.5");
+		Begin();
+	}
+
+	// From the map on.
+	void Begin() {
+		Do("send Panel_LevelSelect OnLevelSelectStartCallback", "wait 0.5", "send Panel_Prop ExpendLighting", "wait 3");
 		while (Shown("Panel_Say"))
 			Do("tap Panel_Say", "wait 1");
 		Do("wait 3", "tap Panel_GameMenu/GameTask/startButton", "wait 0.5");
@@ -124,6 +129,28 @@ public class BossTests : Play {
 	}
 
 	[Fact]
+	public void Boss02AimsAtNoHeroWhileItIsGoneAndFightsOnAfterTheRevive() {
+		New(29);
+		g.BossAppear = true;
+		Enter();
+		ToWarning();
+		Do("wait 1.5");
+		NpcBossAI boss = Tagged<NpcBossAI>("Npc");
+		for (int i = 0; i < 12 && GameObject.Find("effectMiaoZhun(Clone)") == null; i++) {
+			Guard();
+			Do("wait 1");
+		}
+		// The hero falls as the boss begins to aim, and is gone before its aims end.
+		hero.Hp -= hero.Hp;
+		Do("wait 5.5", "tap Panel_Revive/Buy", "wait 4");
+		Assert.True(hero && boss);
+		Vector3 at = boss.transform.position;
+		Guard();
+		Do("wait 2");
+		Assert.NotEqual(at, boss.transform.position);
+	}
+
+	[Fact]
 	public void Stage10HeavyTurretFiresWhenLinedUpAndItsFallCountsTheTask() {
 		Stage(9);
 		Boss03 boss = Tagged<Boss03>("Boss");
@@ -163,8 +190,10 @@ public class BossTests : Play {
 	public void BonusObjectsCountTowardTheTask(int level, string name, int count, bool drive, string task) {
 		Stage(level);
 		string field = GameObject.FindGameObjectWithTag("Home").transform.parent.name + "/";
+		Vector3 at = Vector3.zero;
 		for (int i = 0; i < count; i++) {
 			Transform o = Scenes.Find(field + string.Format(name, i)).transform;
+			at = o.position;
 			if (drive)
 				Place(o.position.x, o.position.z);
 			else
@@ -174,6 +203,12 @@ public class BossTests : Play {
 			Assert.Equal(count == 1 ? task : task + "(" + (i + 1) + "/" + count + ")", Label("Panel_GameMenu/BoundTask/countLabel02"));
 		}
 		Assert.True(Shown("Panel_GameMenu/promptBoundTask"));
+		// A fallen object counts no more, however many shells follow.
+		if (!drive) {
+			Place(at.x, at.z - 3);
+			Do(Fire, "wait 0.3", Fire, "wait 0.3", Fire, "wait 0.3");
+			Assert.Equal(count, g.BoundCurrentCount);
+		}
 	}
 
 	[Fact]
@@ -270,6 +305,13 @@ public class BossTests : Play {
 		Do("tap Panel_Revive/Buy", "wait 6");
 		Assert.True(Shown("Panel_Shop") && Shown("Panel_Revive/closeButton") && !Shown("Panel_Over"));
 		Do("send Panel_Revive closeButton_CallBack", "wait 0.1");
+		Assert.True(Shown("Panel_Over/Fail") && !Shown("Panel_Revive"));
+		// The next battle's revive counts down again, with no close button.
+		Do("tap Panel_Over/Fail/buttonContinue", "wait 0.5", "send Panel_Shop ButtonBackCallback");
+		Begin();
+		Die();
+		Assert.True(Shown("Panel_Revive/reviveBar") && !Shown("Panel_Revive/closeButton"));
+		Do("wait 5.1");
 		Assert.True(Shown("Panel_Over/Fail") && !Shown("Panel_Revive"));
 	}
 

@@ -32,7 +32,13 @@ namespace UnityEngine {
 		[NonSerialized] internal GameObject go;
 
 		public GameObject gameObject { get { return go; } }
-		public Transform transform { get { return go.transform; } }
+		// As in Unity, a destroyed component's transform can no longer be reached.
+		public Transform transform {
+			get {
+				if (destroyed) throw new InvalidOperationException("The " + GetType().Name + " has been destroyed but is still accessed.");
+				return go.transform;
+			}
+		}
 		public Renderer renderer { get { return go.GetComponent<Renderer>(); } }
 		public override string name { get { return go == null ? null : go.name; } set { go.name = value; } }
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
