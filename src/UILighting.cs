@@ -80,12 +80,13 @@ public class UILighting : MonoBehaviour
             }
             else
             {
-                // The countdown has passed: add one point and restart the 2-minute timer from now.
+                // The countdown has passed: add one point and start the next 2 minutes where it
+                // ended, so a long pause adds a point each frame until it has caught up.
                 Global.Instance.LightingCount += 1;
                 UpdateStarShow();
 
                 nowTime = DateTime.Now;
-                Global.Instance.LastLightingTime = nowTime.ToString();
+                Global.Instance.LastLightingTime = nextTime.ToString();
                 nextTime = DateTime.Parse(Global.Instance.LastLightingTime).AddMinutes(2d);
             }
         }
@@ -148,11 +149,10 @@ public class UILighting : MonoBehaviour
 
             NGUITools.SetActive(bigLighting, true);
 
-            // Spending from a full bar restarts the regen timer. nowTime holds the time of the
-            // last OnEnable or refill, not the current time.
+            // Spending from a full bar restarts the regen timer from now.
             if (Global.Instance.LightingCount == 5)
             {
-                Global.Instance.LastLightingTime = nowTime.ToString();
+                Global.Instance.LastLightingTime = DateTime.Now.ToString();
                 nextTime = DateTime.Parse(Global.Instance.LastLightingTime).AddMinutes(2d);
             }
             UpdateStarShow();
