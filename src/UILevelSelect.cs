@@ -225,6 +225,7 @@ public class UILevelSelect : MonoBehaviour {
             upButton01.depth = 25;
             upButton02.depth = 26;
             upButton03.depth = 27;
+            upButton04.depth = 28;
             level.depth = 4;
             if (!UIManager.Instance.tankGUI.activeSelf)
             {
@@ -430,8 +431,13 @@ public class UILevelSelect : MonoBehaviour {
                 SelectLevel(44);
                 break;
         }
-        // Buttons are compared by name. A second tap on the same button starts the currently
-        // checked stage, and a tap on a different one only moves the selection.
+        // Buttons are compared by name. A tap on a locked stage, which left the check where it
+        // was, is not counted. A second tap on the same button starts the currently checked
+        // stage, and a tap on a different one only moves the selection.
+        if (_button.name != "Level" + (Global.Instance.CurCheckedLevel + 1).ToString("00"))
+        {
+            return;
+        }
         if (selectLevelButton == null)
         {
             selectLevelButton = _button;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -32,9 +33,10 @@ public class MapShopTests : Play {
 		Assert.Equal("\nRewards：          x 300\n\nThe rest today：5Times", Label("Panel_LevelSelect/levelAbout"));
 		Assert.Equal("gold_small", Scenes.Find("Panel_LevelSelect/boundIco").GetComponent<UISprite>().spriteName);
 		Assert.Equal("level_lock", Scenes.Find(Lv + "02").GetComponent<UISprite>().spriteName);
-		Do("tap " + Lv + "02");
+		Do("tap " + Lv + "02", "tap " + Lv + "02", "wait 0.5");
 		Assert.Equal(0, G.CurCheckedLevel);
 		Assert.Equal("1 Plains gears", Label("Panel_LevelSelect/levelVal"));
+		Assert.False(Shown("Panel_Prop"));
 		G.UnLockLevel = 1;
 		Do("tap " + Lv + "01", "tap " + Lv + "02", "wait 0.5");
 		Assert.Equal(1, G.CurCheckedLevel);
@@ -161,6 +163,34 @@ public class MapShopTests : Play {
 		Assert.Equal(5, G.LightingCount);
 		Assert.True(Shown("Panel_Prop/stars4"));
 		Assert.Equal("+0", Label("Panel_Prop/time"));
+	}
+
+	static void SetTime(string field, DateTime time) {
+		typeof(UILighting).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Scenes.Find("Panel_Prop").GetComponent<UILighting>(), time);
+	}
+
+	[Fact]
+	public void LightningLeftAloneWithThePanelOpenCatchesUpEveryPointDue() {
+		Map();
+		G.LightingCount = 1;
+		G.LastLightingTime = DateTime.Now.ToString();
+		Twice("01");
+		// Seven minutes pass with no frame run: the next point fell due five minutes ago.
+		SetTime("nextTime", DateTime.Now.AddMinutes(-5));
+		Do("wait 0.1");
+		Assert.Equal(4, G.LightingCount);
+		Assert.StartsWith("00:5", Label("Panel_Prop/time"));
+	}
+
+	[Fact]
+	public void SpendingFromAFullBarStartsTheCountdownFromNow() {
+		Map();
+		Twice("01");
+		// The panel has been open for five minutes.
+		SetTime("nowTime", DateTime.Now.AddMinutes(-5));
+		Do("send Panel_Prop ExpendLighting", "wait 3");
+		Assert.Equal(4, G.LightingCount);
+		Assert.InRange(DateTime.Parse(G.LastLightingTime), DateTime.Now.AddSeconds(-10), DateTime.Now);
 	}
 
 	[Fact]
