@@ -58,6 +58,8 @@ public class Hero : MonoBehaviour {
 
 	void Start () {
 		myTransform = transform;
+		// hp is shared and may hold the last hero's; the new tank's full hp is no drop from it.
+		hp = 0;
 		Hp = Global.Instance.TankHpForCheck;
 		Speed = Global.Instance.TankSpeedForCheck;
 
@@ -155,7 +157,7 @@ public class Hero : MonoBehaviour {
 
 		// Braking when input stops: addSpeed is multiplied by 4 every frame, so the loss grows
 		// quickly (1, 4, 16, 64 times deltaTime) and the tank stops within a few frames. addSpeed
-		// goes back to 1 only when Speed falls below zero.
+		// goes back to 1 when Speed falls below zero or the tank moves again.
 		if (!Move && Speed > 0){
 			Speed -= addSpeed*1*Time.deltaTime;
 			addSpeed = addSpeed*4;
@@ -163,7 +165,7 @@ public class Hero : MonoBehaviour {
 				Speed = 0;
 				addSpeed = 1;
 			}
-		}
+		} else if (Move) addSpeed = 1;
 		
 		// No translation happens while the turn tween runs, so the tank never moves in the new
 		// direction while it still faces the old one.
@@ -532,8 +534,8 @@ public class Hero : MonoBehaviour {
                     bulletM.LaunchBullet(bulletPointLeft, 0);
                     bulletM.LaunchBullet(bulletPointRight, 0);
 					if (Global.Instance.CurCheckedTank == EnumData.HeroTank.HeJin){
-						Instantiate(PrefabManager.Instance.fireEffectForIce, bulletPoint.position, bulletPoint.rotation);
-						Instantiate(PrefabManager.Instance.fireEffectForIce, bulletPoint.position, bulletPoint.rotation);
+						Instantiate(PrefabManager.Instance.fireEffectForIce, bulletPointLeft.position, bulletPoint.rotation);
+						Instantiate(PrefabManager.Instance.fireEffectForIce, bulletPointRight.position, bulletPoint.rotation);
 					} else{
 	                    Instantiate(PrefabManager.Instance.fireEffect, bulletPointLeft.position, bulletPoint.rotation);
 	                    Instantiate(PrefabManager.Instance.fireEffect, bulletPointRight.position, bulletPoint.rotation);
@@ -577,11 +579,13 @@ public class Hero : MonoBehaviour {
         set
         {
 
-            // Any drop in hp shows the red damage overlay. This reads UIGame.Instance before the
-            // null check below.
-            if (value < hp)
+            // Any drop in hp shows the red damage overlay, once the HUD is there.
+            if (value < hp && UIGame.Instance)
                 UIGame.Instance.hongkuang.SetActive(true);
             hp = value;
+            // Healing is capped at the tank's starting HP before the HUD shows it.
+            if (hp > Global.Instance.TankHpForCheck)
+                hp = Global.Instance.TankHpForCheck;
             if (UIGame.Instance)
                 UIGame.Instance.UpdateHp();
             // The death sequence runs on every set while hp <= 0. The early returns in
@@ -594,10 +598,6 @@ public class Hero : MonoBehaviour {
                 feature.GetComponent<FeatureTimer>().SetTime(2f);
                 Global.Instance.Feature = feature;
             }
-            // Healing is capped at the tank's starting HP. The cap is applied after UpdateHp, so
-            // the UI may show the uncapped value for that one set.
-            if (hp > Global.Instance.TankHpForCheck)
-                hp = Global.Instance.TankHpForCheck;
         }
     }
 
