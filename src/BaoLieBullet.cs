@@ -71,7 +71,6 @@ public class BaoLieBullet : MonoBehaviour {
                 bulletM.LaunchBullet(bulletPoint01, bulletPoint02, bulletPoint03, bulletPoint04);
                 dis = 0.0f;
                 gameObject.SetActive(false);
-                Instantiate(effect_daodan, myTransform.position, Quaternion.identity);
             }
         }
     }

@@ -239,7 +239,7 @@ public class NetworkConnections : MonoBehaviour
         //格林时间
         DateTime dtStart = new DateTime(1970, 1, 1);
         //从格林时间 转到系统指定时间
-        DateTime dtCurrent = dtStart.AddSeconds(seconds);
+        DateTime dtCurrent = dtStart.AddSeconds(seconds).ToLocalTime();
         return dtCurrent;
     }
 

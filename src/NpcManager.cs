@@ -140,9 +140,9 @@ public class NpcManager : MonoBehaviour
         Global.Instance.SuperTank = false;
         instance = this;
         npcLib.Clear();
-        // Resetting this first may decrement the total left from the previous level; the next line
-        // then overwrites that total.
-        NpcCurrentCount = 0;
+        // Reset directly: through the setter, enemies left from the previous level would count as
+        // a kill.
+        npcCurrentCount = 0;
         NpcTotalCount = LevelData.levelNpcCout[Global.Instance.CurCheckedLevel];
         Global.Instance.BoundCurrentCount = 0;
 

@@ -155,10 +155,10 @@ public class UITank : MonoBehaviour
     /// </summary>
     void OnDrag(Vector2 _delta)
     {
-        if (!isTouch)
+        // Drags smaller than 0.5 in either direction are ignored and leave the press its swipe.
+        if (!isTouch && Mathf.Abs(_delta.x) > 0.5f)
         {
-            // Drags smaller than 0.5 in either direction are ignored. A positive x drag goes to
-            // the previous slot.
+            // A positive x drag goes to the previous slot.
             if (_delta.x > 0.5f)
             {
                 LeftCut();
