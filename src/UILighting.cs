@@ -85,7 +85,6 @@ public class UILighting : MonoBehaviour
                 Global.Instance.LightingCount += 1;
                 UpdateStarShow();
 
-                nowTime = DateTime.Now;
                 Global.Instance.LastLightingTime = nextTime.ToString();
                 nextTime = DateTime.Parse(Global.Instance.LastLightingTime).AddMinutes(2d);
             }
