@@ -383,7 +383,7 @@ public static class Scenes
 		if (type == typeof(Transform))
 			return go.transform;
 		if (type != typeof(GameObject))
-			return (object)go.transform.GetComponent(type.Name) ?? Add(go, type);
+			return go.transform.GetComponent(type.Name) ?? Add(go, type);
 		go.SetActive(shown.Contains(key));
 		Type[] scripts;
 		if (with.TryGetValue(field, out scripts))

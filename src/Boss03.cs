@@ -45,7 +45,7 @@ public class Boss03 : MonoBehaviour
 			GameObject go = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
 			go.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 			
-			hpValue = go.GetComponent<HpBar>() as HpBar;
+			hpValue = go.GetComponent<HpBar>();
 			hpValue.TankHeight = gameObject.collider.bounds.size.y;
 			hpValue.Target = transform;
 			hpValue.HpValue = hp;

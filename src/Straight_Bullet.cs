@@ -170,12 +170,12 @@ public class Straight_Bullet : MonoBehaviour {
 					// larger; 2x scale with half collider size keeps the world hitbox the same.
 					if (myTransform.localScale != new Vector3(2,2,2)){
 						myTransform.localScale = new Vector3(2,2,2);
-						(myTransform.GetComponent<BoxCollider>() as BoxCollider).size = new Vector3(0.3f, 0.5f, 0.4f);
+						myTransform.GetComponent<BoxCollider>().size = new Vector3(0.3f, 0.5f, 0.4f);
 					}
 				}else{
 					if (myTransform.localScale != Vector3.one){
 						myTransform.localScale = Vector3.one;
-						(myTransform.GetComponent<BoxCollider>() as BoxCollider).size = new Vector3(0.6f, 1, 0.8f);
+						myTransform.GetComponent<BoxCollider>().size = new Vector3(0.6f, 1, 0.8f);
 					}
 				}
 			}

@@ -110,7 +110,7 @@ public class UIShop : MonoBehaviour {
 			UIBuyOverForFirst.Instance.SetShow("gold_small", "10000", "gold_small", "2000");
 			
 			Dictionary<string, object> pay10000_GoldSend2000 = new Dictionary<string, object>();
-			pay10000_GoldSend2000.Add("gold", (object)"2000");
+			pay10000_GoldSend2000.Add("gold", "2000");
 		} else {
 			UIManager.Instance.buyOver.SetActive(true);
 			UIBuyOver.Instance.SetShow("gold_small", "10000");
@@ -127,7 +127,7 @@ public class UIShop : MonoBehaviour {
 		UIBuyOver.Instance.SetShow("gold_small", "50000");
 		
 		Dictionary<string, object> pay50000_Gold = new Dictionary<string, object>();
-		pay50000_Gold.Add("gold", (object)"50000");
+		pay50000_Gold.Add("gold", "50000");
 	}
 	
 	//闪电
