@@ -1,6 +1,4 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 [RequireComponent(typeof(BulletManager))]
@@ -155,7 +153,7 @@ public class Boss01 : MonoBehaviour
 				
 				for(int i = 0; i < 5; i ++)
 				{
-					Instantiate(effectdie, new Vector3(myTransform.position.x + UnityEngine.Random.Range(-2, 2), myTransform.position.y, myTransform.position.z + UnityEngine.Random.Range(-2, 2)), Quaternion.identity);
+					Instantiate(effectdie, new Vector3(myTransform.position.x + Random.Range(-2, 2), myTransform.position.y, myTransform.position.z + Random.Range(-2, 2)), Quaternion.identity);
 				}
 				
 				// Coins split the gold value into tens, fives and ones. Example: 37 gold drops 3
@@ -287,7 +285,7 @@ public class Boss01 : MonoBehaviour
 							atkTimeForState02 ++;
 							if(Hero.Instance)
 							{
-								tempTargetXForState02 = Hero.Instance.transform.position.x + UnityEngine.Random.Range(-2, 3);
+								tempTargetXForState02 = Hero.Instance.transform.position.x + Random.Range(-2, 3);
 							}
 							
 							if(myTransform.position.x > tempTargetXForState02)

@@ -1,6 +1,4 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class Boss02 : MonoBehaviour
@@ -142,7 +140,7 @@ public class Boss02 : MonoBehaviour
 						for(int i = 0; i < 6; i ++)
 						{
 							if(Hero.Instance)
-								Instantiate(ai.effectMiaoZhun, new Vector3(Hero.Instance.transform.position.x + UnityEngine.Random.Range(-6f, 6f), Hero.Instance.transform.position.y + 0.2f, Hero.Instance.transform.position.z + UnityEngine.Random.Range(-6f, 6f)), Quaternion.identity);
+								Instantiate(ai.effectMiaoZhun, new Vector3(Hero.Instance.transform.position.x + Random.Range(-6f, 6f), Hero.Instance.transform.position.y + 0.2f, Hero.Instance.transform.position.z + Random.Range(-6f, 6f)), Quaternion.identity);
 							
 							yield return new WaitForSeconds(1);
 						}

@@ -615,7 +615,7 @@ public class Hero : MonoBehaviour {
 	/// 坦克的死亡表现
 	/// </summary>
 	/// <returns>The effect.</returns>
-	System.Collections.IEnumerator DieEffect(){
+	IEnumerator DieEffect(){
         while (true)
         {
             if (temp >= 9) break;

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -797,7 +796,7 @@ public class TankData : MonoBehaviour
 	    {
 	    	if(timerCdForCutState02 == 0)
 	    	{
-	    		timerCdForCutState02 = UnityEngine.Random.Range(5f,10f);
+	    		timerCdForCutState02 = Random.Range(5f,10f);
 	    	}
 	    	return timerCdForCutState02;
 	    }

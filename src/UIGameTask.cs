@@ -106,7 +106,7 @@ public class UIGameTask : MonoBehaviour {
     {
         transform.position = initPoint.position;
         iTween.MoveTo(gameObject, iTween.Hash("position", endPoint.position, "time",0.1f));
-        base.Invoke("DisplayLevelTitle", 0.1f);
+        Invoke("DisplayLevelTitle", 0.1f);
     }
 
     private void DisplayLevelTitle()
@@ -114,29 +114,29 @@ public class UIGameTask : MonoBehaviour {
         levelTitle01.gameObject.SetActive(true);
         iTween.ScaleTo(levelTitle01.gameObject, iTween.Hash("scale", Vector3.one, "time", scaleJianGe, "easeType", iTween.EaseType.easeInBack));
 
-        base.Invoke("DisplayBenGuanRenWu", displayJianGe); 
+        Invoke("DisplayBenGuanRenWu", displayJianGe); 
     }
     private void DisplayBenGuanRenWu()
     {
         benGuanRenWu.SetActive(true);
-        base.Invoke("DisplayLevelAbout", displayJianGe);
+        Invoke("DisplayLevelAbout", displayJianGe);
     }
     private void DisplayLevelAbout()
     {
         levelAbout.SetActive(true);
         iTween.ScaleTo(levelAbout, iTween.Hash("scale", Vector3.one, "time", scaleJianGe, "easeType", iTween.EaseType.easeInBack));
-        base.Invoke("DisplayJiangLiRenWu", displayJianGe);
+        Invoke("DisplayJiangLiRenWu", displayJianGe);
     }
     private void DisplayJiangLiRenWu()
     {
         jiangLiRenWu.SetActive(true);
-        base.Invoke("DisplayBoundAbout", displayJianGe);
+        Invoke("DisplayBoundAbout", displayJianGe);
     }
     private void DisplayBoundAbout()
     {
         boundAbout.SetActive(true);
         iTween.ScaleTo(boundAbout, iTween.Hash("scale", Vector3.one, "time", scaleJianGe, "easeType", iTween.EaseType.easeInBack));
-        base.Invoke("DisplayStart", displayJianGe);
+        Invoke("DisplayStart", displayJianGe);
     }
     private void DisplayStart()
     {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Level map. It shows which of the 45 stages are unlocked, the reward and attempts left for the
@@ -41,7 +40,6 @@ public class UILevelSelect : MonoBehaviour {
     private int temp;
 
     private int tempTankIndex;
-    static Dictionary<string,int> cs;
 
     /// <summary>
     /// These paths must match the scene hierarchy exactly. A missing button makes Find return null

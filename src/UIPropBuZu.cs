@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 public class UIPropBuZu : MonoBehaviour {
     private static UIPropBuZu instance;
 
@@ -8,8 +7,6 @@ public class UIPropBuZu : MonoBehaviour {
 
 
 	public UISprite ico;
-
-	private static Dictionary<string, int> cv;
 
     public static UIPropBuZu Instance{
 		get{
