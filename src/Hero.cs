@@ -450,12 +450,12 @@ public class Hero : MonoBehaviour {
 	
 	/// <summary>
 	/// The camera is panned only when the tank moves toward a side, has crossed x = 0, and the
-	/// camera is still inside the limit for the current angle (about ±0.1 for angle 0, ±3 for
+	/// camera is still inside the limit for the current angle (about ±0.1 for angle01, ±3 for
 	/// angle02). Vertical panning starts once the tank passes the border markers under the camera,
 	/// and is limited to camera z between -15 and 3.
 	/// </summary>
 	void CameraFollow(){
-		if (CameraManager.Instance.transform.position.x > -0.1f && Global.Instance.cameraAngle == 0 ||
+		if (CameraManager.Instance.transform.position.x > -0.1f && Global.Instance.cameraAngle == EnumData.CameraAngle.angle01 ||
 		    CameraManager.Instance.transform.position.x > -3 && Global.Instance.cameraAngle == EnumData.CameraAngle.angle02){
 			if (direction == Vector3.left){
 				if (myTransform.position.x < 0){
@@ -464,7 +464,7 @@ public class Hero : MonoBehaviour {
 			}
 		}
 
-		if (Camera.main.transform.position.x < 0.1f && Global.Instance.cameraAngle == 0 ||
+		if (Camera.main.transform.position.x < 0.1f && Global.Instance.cameraAngle == EnumData.CameraAngle.angle01 ||
 		    Camera.main.transform.position.x < 3 && Global.Instance.cameraAngle == EnumData.CameraAngle.angle02){
 			if (direction == Vector3.right){
 				if (myTransform.position.x > 0){

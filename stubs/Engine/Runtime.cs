@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine {
 	public sealed class Time {
-		public static float deltaTime { get; internal set; } = 0.02f;
+		public static float deltaTime { get; internal set; } = Host.FrameStep;
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1;
 	}
