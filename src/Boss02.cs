@@ -3,14 +3,14 @@ using UnityEngine;
 
 public class Boss02 : MonoBehaviour
 {
-	private enum boss01State
+	private enum boss02State
 	{
 		State01,
 		State02,
 		State03,
 		State04
 	}
-	private boss01State CurState;
+	private boss02State CurState;
 	
 	private float fireCd = 0.5f;
 	private float fireCdForNormal;
@@ -51,7 +51,7 @@ public class Boss02 : MonoBehaviour
 				
 				switch(CurState)
 				{
-					case boss01State.State01:
+					case boss02State.State01:
 						ai.myTransform.Translate(ai.direction * ai.Speed * Time.deltaTime, Space.World);
 						
 						// Clamps the boss to x in [-12, 12] and z in [-14, 14].
@@ -121,7 +121,7 @@ public class Boss02 : MonoBehaviour
 						if(stateTimer > 7)
 						{
 							stateTimer = 0;
-							CurState = boss01State.State02;
+							CurState = boss02State.State02;
 						}
 						
 						stopState += Time.deltaTime;
@@ -130,11 +130,11 @@ public class Boss02 : MonoBehaviour
 							stopState = 0;
 							stateTimer = 0;
 							
-							CurState = boss01State.State03;
+							CurState = boss02State.State03;
 							cdTimer = 0;
 						}
 						break;
-					case boss01State.State02:
+					case boss02State.State02:
 						// Six aim effects, one per second, land within 6 units of the hero,
 						// followed by a 3 s pause. None lands while the hero is gone.
 						for(int i = 0; i < 6; i ++)
@@ -147,9 +147,9 @@ public class Boss02 : MonoBehaviour
 						
 						yield return new WaitForSeconds(3);
 						
-						CurState = boss01State.State01;
+						CurState = boss02State.State01;
 						break;
-					case boss01State.State03:
+					case boss02State.State03:
 						// RotateBy is issued every frame this state runs; FireOver moves the boss
 						// on to State04 when the tween completes.
 						iTween.RotateBy(this.gameObject, iTween.Hash("y", 1, "easeType", iTween.EaseType.linear, "time", 2, "oncomplete", "FireOver"));
@@ -174,13 +174,13 @@ public class Boss02 : MonoBehaviour
 							}
 						}
 						break;
-					case boss01State.State04:
+					case boss02State.State04:
 						ai.effectKuangBao.SetActive(false);
 						yield return new WaitForSeconds(5);
 						
 						ai.effectKuangBao.SetActive(true);
 						
-						CurState = boss01State.State01;
+						CurState = boss02State.State01;
 						break;
 				}
 			}
@@ -190,6 +190,6 @@ public class Boss02 : MonoBehaviour
 	
 	private void FireOver()
 	{
-		CurState = boss01State.State04;
+		CurState = boss02State.State04;
 	}
 }

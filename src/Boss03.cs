@@ -42,16 +42,16 @@ public class Boss03 : MonoBehaviour
 		// shown.
 		if(hpBar != null)
 		{
-			GameObject go = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
-			go.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+			GameObject _hpBar = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
+			_hpBar.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
 			
-			hpValue = go.GetComponent<HpBar>();
+			hpValue = _hpBar.GetComponent<HpBar>();
 			hpValue.TankHeight = gameObject.collider.bounds.size.y;
 			hpValue.Target = transform;
 			hpValue.HpValue = hp;
 			hpValue.MaxHp = hp;
 
-			go.transform.parent = transform;
+			_hpBar.transform.parent = transform;
 		}
 		
 		bulletM.InitBullet(

@@ -45,15 +45,15 @@ public class DiaoBao:MonoBehaviour
     {
         if (hpBar != null)
         {
-            GameObject g = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
+            GameObject _hpBar = (GameObject)Instantiate(hpBar, transform.position, Quaternion.identity);
             // The bar is scaled down to world size and parented so it follows the building.
-            g.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-            hpValue = g.GetComponent<HpBar>();
+            _hpBar.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
+            hpValue = _hpBar.GetComponent<HpBar>();
             hpValue.TankHeight = gameObject.collider.bounds.size.y;
             hpValue.Target = transform;
             hpValue.HpValue = hp;
             hpValue.MaxHp = hp;
-            g.transform.parent = transform;
+            _hpBar.transform.parent = transform;
         }
         // The fourth argument is 4 here, versus 5 for the boss and 2 for the towers.
         bulletM.InitBullet(bullet, bulletPoint01.transform, 4, TankData.Instance.DiaoBaoBulletSpeed, TankData.Instance.DiaoBaoATK, EnumData.bulletDisplay.bengdou, "NpcBullet", 0);

@@ -26,19 +26,19 @@ public class GuangLingTaHP :MonoBehaviour
 		//设置血量
 		hp = TankData.Instance.GuangLingTaHP;
 		//这是血量条
-		GameObject g = (GameObject) Instantiate(hpBar, transform.position, Quaternion.identity);
+		GameObject _hpBar = (GameObject) Instantiate(hpBar, transform.position, Quaternion.identity);
 		// Uses a smaller scale than DiaoBao's 0.01 bar, and the bar stays hidden until the first
 		// change to HP.
-		g.transform.localScale = new Vector3(0.006f, 0.006f, 0.006f);
-		hpValue = g.GetComponent<HpBar>();
+		_hpBar.transform.localScale = new Vector3(0.006f, 0.006f, 0.006f);
+		hpValue = _hpBar.GetComponent<HpBar>();
 		//设置血量条的高度
 		hpValue.TankHeight = gameObject.collider.bounds.size.y;
 		
 		hpValue.Target = transform;
 		hpValue.HpValue = hp;
 		hpValue.MaxHp = hp;
-		g.transform.parent = transform;
-		g.SetActive(false);
+		_hpBar.transform.parent = transform;
+		_hpBar.SetActive(false);
 	}
 	void OnTriggerEnter(Collider _other)
 	{
