@@ -14,9 +14,9 @@ public static class Scenes
 	/// <summary>
 	/// The Main scene's UI under "UI Root/Camera": "path : scripts : fields that hold the object".
 	/// A leading "-" makes the object start hidden. A leading "~" shows it when the scene loads, before
-	/// Global wakes (its scripts' OnEnable wait for Global), and hides it before the first frame, as the
-	/// original scene evidently did: so its singleton (UIProp, UIShop, UITank, UIGame, UIGameTask) is
-	/// set before other screens read it. The objects on the way are made as needed.
+	/// Global wakes (its scripts' OnEnable wait for Global), and hides it before the first frame,
+	/// so that its singleton (UIProp, UIShop, UITank, UIGame, UIGameTask) is set before other screens
+	/// read it. The objects on the way are made as needed.
 	/// </summary>
 	static readonly string[] ui = {
 		"Guide : UIGuide",

@@ -98,8 +98,7 @@ public class Boss04 : MonoBehaviour
         if (_other.CompareTag("HeroBullet"))
         {
             hp = hp- _other.transform.GetComponent<Straight_Bullet>().ATK;
-            // fireCd starts at 3 and is never set to 5 in the shown code, so this branch only runs
-            // if something else sets it to 5.
+            // fireCd is only ever 3, so this branch does not run.
             if (hp < maxHp * 0.2f && fireCd == 5f)
             {
                 fireCd = 3f;

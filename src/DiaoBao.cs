@@ -55,7 +55,6 @@ public class DiaoBao:MonoBehaviour
             hpValue.MaxHp = hp;
             _hpBar.transform.parent = transform;
         }
-        // The fourth argument is 4 here, versus 5 for the boss and 2 for the towers.
         bulletM.InitBullet(bullet, bulletPoint01.transform, 4, TankData.Instance.DiaoBaoBulletSpeed, TankData.Instance.DiaoBaoATK, EnumData.bulletDisplay.bengdou, "NpcBullet", 0);
 
     }

@@ -75,8 +75,7 @@ public class GuangLingTaHP :MonoBehaviour
 			if (hp <= 0)
 			{
                 Instantiate(effectDie, transform.position, Quaternion.identity);
-                // gold and score are never assigned in the shown code, so they add their default
-                // of 0 unless set elsewhere.
+                // gold and score are never assigned, so both add 0.
                 Global.Instance.CurGolds += gold;
                 Global.Instance.CurScores += score;
                 Global.Instance.AddBound(121);

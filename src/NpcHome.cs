@@ -6,10 +6,6 @@ using System.Collections;
 /// </summary>
 public class NpcHome : MonoBehaviour
 {
-    /// <summary>
-    /// Each hit from a HeroBullet lowers this by one while the base stands; the setter awards the
-    /// bound and starts DieEffect once it reaches zero.
-    /// </summary>
     public GameObject effect;
     public GameObject hpBar;
 
@@ -17,6 +13,10 @@ public class NpcHome : MonoBehaviour
 
     private int temp;
     private int hp = 5;
+    /// <summary>
+    /// Each hit from a HeroBullet lowers this by one while the base stands; the setter awards the
+    /// bound and starts DieEffect once it reaches zero.
+    /// </summary>
     public int Hp
     {
         set

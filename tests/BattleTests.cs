@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The battle jobs as the example plays them: the stage opens from the map through the typed
+// The battle as the example plays it: the stage opens from the map through the typed
 // commands, then the HUD's buttons, the joystick and the over panel.
 public class BattleTests : Play {
 	const string Hud = "Panel_GameMenu/", Fire = "tap Panel_GameMenu/Buttons/ButtonFire";

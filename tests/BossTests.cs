@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The boss, bonus-object, spike-tower, revive and fail-screen jobs, from the level map on, through
+// The boss, bonus-object, spike-tower, revive and fail-screen tests, from the level map on, through
 // the typed commands; the stage is unlocked and the hero placed through the game's own objects.
 public class BossTests : Play {
 	static Global g { get { return Global.Instance; } }

@@ -7,7 +7,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The menu jobs through the typed commands, on the scenes the example builds; some with the
+// The menus through the typed commands, on the scenes the example builds; some with the
 // config server stand-in (ConfServer) on a loopback port.
 public class MenuTests : Play {
 	Process conf;

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine's Object, Component, Behaviour and GameObject (the Unity 4 members the game
-// calls), and the RequireComponent / HideInInspector attributes. Written from the game's calls.
+// calls), and the RequireComponent / HideInInspector attributes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
